@@ -1,0 +1,9 @@
+namespace pongxbox
+{
+    class LiveMenu
+    {
+        public LiveMenu()
+        {
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
+
+namespace pongxbox
+{
+    public class ballPosition2
+    {
+        public Vector2 ball_position; //場所
+        public float ring_scale;      //戻りと伸び
+        public Color ring_color;      //色
+    }
+}
