@@ -191,7 +191,7 @@ namespace pongxbox
             wave_out_param_shock_step.SetValue( wave_out_step );
 
             SurfaceFormat format = g_device.PresentationParameters.BackBufferFormat;
-            base_rend_targ = new RenderTarget2D( g_device, Game1.screen_width, Game1.screen_height, 1, format );
+            base_rend_targ = new RenderTarget2D( g_device, Game1.screen_width, Game1.screen_height, false, format, DepthFormat.None );
 
         }
 

@@ -3,7 +3,7 @@ using Microsoft.Xna.Framework.Graphics;
 
 namespace pongxbox
 {
-    public class ballPosition2
+    public class ballPosition
     {
         public Vector2 ball_position; //場所
         public float ring_scale;      //戻りと伸び

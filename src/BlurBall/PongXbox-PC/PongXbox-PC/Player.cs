@@ -295,7 +295,7 @@ namespace pongxbox
                 Level.center_orange.color.A = 55;
                 Level.center_blue.color.A = 55;
                 Level.logo.color.A = 55;
-                if (Game1.cheat_color == CHEAT_CODE_COLOR.NONE)
+                if (Game1.cheat_color == CHEAT_CODE_BALL_COLORS.NONE)
                     Level.background.color.A = Level.bg_bright_color;
             }
         }

@@ -27,7 +27,7 @@ namespace pongxbox
 		public static Color[] ball_bounding_data;
 		public bool exploded_sound = false;	
 		
-		private ballPosition2[] pre_position = new ballPosition2[80];		
+		private ballPosition[] pre_position = new ballPosition[80];		
 		
 		public int num_updates = 0;
 		public bool update_overs;
@@ -69,7 +69,7 @@ namespace pongxbox
 			ball.scale = Level.level.scale;
 			Random ran = new Random();					
 			
-			for(int i = 0; i < pre_position.Length; i++){ pre_position[i] = new ballPosition2();pre_position[i].ball_position = Level.level.ballStart; }
+			for(int i = 0; i < pre_position.Length; i++){ pre_position[i] = new ballPosition();pre_position[i].ball_position = Level.level.ballStart; }
 			switch(data.side)
 			{
 				case (SIDE.ORANGE):
@@ -131,10 +131,10 @@ namespace pongxbox
 				{
 					pre_position[i + 1] = pre_position[i];
 				}				
-				pre_position[0] = new ballPosition2();				
+				pre_position[0] = new ballPosition();				
 				pre_position[0].ball_position = ball.position;
 				pre_position[0].ring_scale = (1.25f - (float)(Level.ran.NextDouble()*0.5));
-				if (Game1.cheat_color == CHEAT_CODE_COLOR.NORMAL)				
+				if (Game1.cheat_color == CHEAT_CODE_BALL_COLORS.NONE)				
 				{
 					flip_color_check = !flip_color_check;
 					if (flip_color_check)

@@ -15,6 +15,11 @@ namespace pongxbox
 {
     public class Level
     {
+        //difficulties as LevelData.Difficulty holds them
+        public const int EASY = (int)DIFFICULTY.EASY;
+        public const int MEDIUM = (int)DIFFICULTY.MEDIUM;
+        public const int HARD = (int)DIFFICULTY.HARD;
+
         public static NetworkSessionType network_type = NetworkSessionType.Local;
 
         private NetworkSession session;
@@ -305,7 +310,7 @@ namespace pongxbox
 
 
 
-                if (Game1.cheat_color == CHEAT_CODE_BALL_COLORS.NO)
+                if (Game1.cheat_color == CHEAT_CODE_BALL_COLORS.NONE)
                 {
                     background = new DrawableObject();
                     background.texture = content.Load<Texture2D>(level.backgroundFileName);
@@ -714,7 +719,7 @@ namespace pongxbox
                         center_orange.color.A = bright_color;
                         center_blue.color.A = bright_color;
                         logo.color.A = logo_bright_color;
-                        if (Game1.cheat_color == CHEAT_CODE_BALL_COLORS.NO)
+                        if (Game1.cheat_color == CHEAT_CODE_BALL_COLORS.NONE)
                         {
                             background.color.A = bg_bright_color;
                         }
@@ -729,14 +734,14 @@ namespace pongxbox
                                 center_orange.color.A = bright_color;
                                 center_blue.color.A = bright_color;
                                 logo.color.A = logo_bright_color;
-                                if (Game1.cheat_color == CHEAT_CODE_BALL_COLORS.NO)
+                                if (Game1.cheat_color == CHEAT_CODE_BALL_COLORS.NONE)
                                 {
                                     background.color.A = bg_bright_color;
                                 }
                                 cur_phase = PHASE.GAME;
                                 MediaPlayer.Volume = .75f;
 
-                                if (ball_fest_counter == 16 && Game1.cheat_ball == CHEAT_CODE_OTHER.NO)
+                                if (ball_fest_counter == 16 && Game1.cheat_ball == CHEAT_CODE_OTHER.NONE)
                                 {
                                     balls = new Ball[16];
                                     Game1.cheat_ball = CHEAT_CODE_OTHER.BALL_FEST;
@@ -816,7 +821,7 @@ namespace pongxbox
             center_orange.color.A = (byte)(dim_color + start_timer.timePassedPercent * (bright_color - dim_color));
             center_blue.color.A = (byte)(dim_color + start_timer.timePassedPercent * (bright_color - dim_color));
             logo.color.A = (byte)(dim_color + start_timer.timePassedPercent * (logo_bright_color - dim_color));
-            if (Game1.cheat_color == CHEAT_CODE_BALL_COLORS.NO)
+            if (Game1.cheat_color == CHEAT_CODE_BALL_COLORS.NONE)
             {
                 background.color.A = (byte)(dim_color + start_timer.timePassedPercent * (bg_bright_color - dim_color));
             }
@@ -827,7 +832,7 @@ namespace pongxbox
                 center_orange.color.A = bright_color;
                 center_blue.color.A = bright_color;
                 logo.color.A = logo_bright_color;
-                if (Game1.cheat_color == CHEAT_CODE_BALL_COLORS.NO)
+                if (Game1.cheat_color == CHEAT_CODE_BALL_COLORS.NONE)
                 {
                     background.color.A = bg_bright_color;
                 }
@@ -1170,7 +1175,7 @@ namespace pongxbox
             {
                 case PHASE.START:
 
-                    if (Game1.cheat_color == CHEAT_CODE_BALL_COLORS.NO)
+                    if (Game1.cheat_color == CHEAT_CODE_BALL_COLORS.NONE)
                     {
                         background.draw(sprite_batch);
                     }
@@ -1185,7 +1190,7 @@ namespace pongxbox
 
                     break;
                 case PHASE.GAME:
-                    if (Game1.cheat_color == CHEAT_CODE_BALL_COLORS.NO)
+                    if (Game1.cheat_color == CHEAT_CODE_BALL_COLORS.NONE)
                     {
                         background.draw(sprite_batch);
                     }
@@ -1255,7 +1260,7 @@ namespace pongxbox
                     break;
                 case PHASE.PAUSE:
                     floor.draw(sprite_batch);
-                    if (Game1.cheat_color == CHEAT_CODE_BALL_COLORS.NO)
+                    if (Game1.cheat_color == CHEAT_CODE_BALL_COLORS.NONE)
                     {
                         background.draw(sprite_batch);
                     }

@@ -199,7 +199,7 @@ namespace pongxbox
             max_paddle_height[0] = new float[2] { 20, 20 };
             min_paddle_height[0] = new float[2] { Game1.screen_height - 20, Game1.screen_height - 20 };
             player_lane[0] = new int[2] { 1, 1 };
-            player_side[0] = new SIDE[2]         {  SIDE.NULL,   SIDE.BLUE };
+            player_side[0] = new SIDE[2]         {  SIDE.ORANGE,   SIDE.BLUE };
             paddle_color[0] = new Color[2] { 
                 new Color(253,171,089),new Color(089,212,253)};
            
@@ -208,7 +208,7 @@ namespace pongxbox
             max_paddle_height[2] = new float[8]  { 20, 20, 20, 20, 20, 20, 20, 20 };
             min_paddle_height[2] = new float[8]  { Game1.screen_height - 20, Game1.screen_height - 20, Game1.screen_height - 20, Game1.screen_height - 20, Game1.screen_height - 20, Game1.screen_height - 20, Game1.screen_height - 20, Game1.screen_height - 20 };
             player_lane[2] = new int[8] { 1, 1, 1, 1, 1, 1, 1, 1};
-            player_side[2] = new SIDE[8]         { SIDE.NULL, SIDE.NULL, SIDE.NULL, SIDE.NULL, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE };
+            player_side[2] = new SIDE[8]         { SIDE.ORANGE, SIDE.ORANGE, SIDE.ORANGE, SIDE.ORANGE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE };
             paddle_color[2] = new Color[8] { 
                 new Color(253, 89, 89), new Color(253, 130,  89), new Color(253, 171,  89),new Color(253, 212, 89), 
                 new Color( 89,253, 253),new Color( 89, 212, 253),new Color( 89, 171, 253),new Color( 89, 130, 253)};
@@ -217,7 +217,7 @@ namespace pongxbox
             max_paddle_height[3] = new float[8]  { 20, 147, 147, 147, 107, 107, 107, 107 };
             min_paddle_height[3] = new float[8]  { 611, 611, 611, 611, 573, 573, 573, Game1.screen_height-20};
             player_lane[3] = new int[8] { 1, 2, 2, 2, 1, 1, 1, 2 };
-            player_side[3] = new SIDE[8]         { SIDE.NULL, SIDE.NULL, SIDE.NULL, SIDE.NULL, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE };
+            player_side[3] = new SIDE[8]         { SIDE.ORANGE, SIDE.ORANGE, SIDE.ORANGE, SIDE.ORANGE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE };
             paddle_color[3] = new Color[8] { 
                 new Color(253, 89, 89), new Color(253, 130, 89), new Color(253, 171, 89),new Color(253, 212, 89), 
                 new Color( 89,253,253),new Color( 89, 212, 253),new Color( 89, 171, 253),new Color( 89, 130, 253)};
@@ -230,7 +230,7 @@ namespace pongxbox
             max_paddle_height[1] = new float[4] { 20, 20, 20, 20 };
             min_paddle_height[1] = new float[4] { Game1.screen_height - 20, Game1.screen_height - 20, Game1.screen_height - 20, Game1.screen_height - 20 };
             player_lane[1] = new int[4] { 1, 1, 1, 1 };
-            player_side[1] = new SIDE[4]         { SIDE.NULL, SIDE.NULL, SIDE.BLUE, SIDE.BLUE };
+            player_side[1] = new SIDE[4]         { SIDE.ORANGE, SIDE.ORANGE, SIDE.BLUE, SIDE.BLUE };
             paddle_color[1] = new Color[4] { 
                 new Color(253, 130,  89), new Color(253, 171,  89),
                 new Color( 089,212,253),new Color( 089, 171, 253)
@@ -244,7 +244,7 @@ namespace pongxbox
             max_paddle_height[4] = new float[16]  { 19-6, 19-6, 19-6, 19-6, 19-6, 19-6, 19-6, 19-6, 19-6, 19-6, 19-6, 19-6, 19-6, 19-6, 19-6, 19-6};
             min_paddle_height[4] = new float[16]  { Game1.screen_height -13, Game1.screen_height -13, Game1.screen_height -13, Game1.screen_height -13, Game1.screen_height -13, Game1.screen_height -13, Game1.screen_height -13, Game1.screen_height -13, Game1.screen_height -13, Game1.screen_height -13, Game1.screen_height -13, Game1.screen_height -13, Game1.screen_height -13, Game1.screen_height -13, Game1.screen_height -13, Game1.screen_height -13 };
             player_lane[4] = new int[16] { 1,1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 };
-            player_side[4] = new SIDE[16]         { SIDE.NULL,SIDE.NULL, SIDE.NULL, SIDE.NULL, SIDE.NULL, SIDE.NULL, SIDE.NULL, SIDE.NULL, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE };
+            player_side[4] = new SIDE[16]         { SIDE.ORANGE,SIDE.ORANGE, SIDE.ORANGE, SIDE.ORANGE, SIDE.ORANGE, SIDE.ORANGE, SIDE.ORANGE, SIDE.ORANGE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE };
             paddle_color[4] = new Color[16] { 
                 new Color(253, 89, 253), new Color(253, 89, 89), new Color(253, 171, 89),new Color(253, 253, 89), 
                 new Color(253, 89, 130), new Color(253, 130, 89), new Color(253, 212, 89),new Color(212, 253, 89), 
@@ -263,7 +263,7 @@ namespace pongxbox
             max_paddle_height[5] = new float[24]  { 19-9, 19-9, 19-9, 19-9, 19-9, 19-9, 19-9, 19-9, 19-9, 19-9, 19-9, 19-9, 19-9, 19-9, 19-9, 19-9, 19-9, 19-9, 19-9, 19-9, 19-9, 19-9, 19-9, 19-9 };
             min_paddle_height[5] = new float[24]  { Game1.screen_height -10, Game1.screen_height -10, Game1.screen_height -10, Game1.screen_height -10, Game1.screen_height -10, Game1.screen_height -10, Game1.screen_height -10, Game1.screen_height -10, Game1.screen_height -10, Game1.screen_height -10, Game1.screen_height -10, Game1.screen_height -10, Game1.screen_height -10, Game1.screen_height -10, Game1.screen_height -10, Game1.screen_height -10, Game1.screen_height -10, Game1.screen_height -10, Game1.screen_height -10, Game1.screen_height -10, Game1.screen_height -10, Game1.screen_height -10, Game1.screen_height -10, Game1.screen_height -10 };
             player_lane[5] = new int[24] { 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1, 1 };
-            player_side[5] = new SIDE[24]         { SIDE.NULL, SIDE.NULL, SIDE.NULL, SIDE.NULL, SIDE.NULL, SIDE.NULL, SIDE.NULL, SIDE.NULL, SIDE.NULL, SIDE.NULL, SIDE.NULL, SIDE.NULL,
+            player_side[5] = new SIDE[24]         { SIDE.ORANGE, SIDE.ORANGE, SIDE.ORANGE, SIDE.ORANGE, SIDE.ORANGE, SIDE.ORANGE, SIDE.ORANGE, SIDE.ORANGE, SIDE.ORANGE, SIDE.ORANGE, SIDE.ORANGE, SIDE.ORANGE,
                 SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE };
             paddle_color[5] = new Color[24] {
                 new Color(171, 253, 89), new Color(253, 89, 253), new Color(253, 89, 89), new Color(253, 171, 89), 
@@ -284,7 +284,7 @@ namespace pongxbox
             max_paddle_height[6] = new float[12]  { 18, 12, 12, 371, 407, 447, 12, 12, 18, 447, 407, 371 };
             min_paddle_height[6] = new float[12]  { 349, 313, 273, Game1.screen_height-18, Game1.screen_height-12, Game1.screen_height-12, 273, 313, 349, Game1.screen_height-12, Game1.screen_height-12, Game1.screen_height -18};
             player_lane[6] = new int[12] { 1, 1, 2, 3, 3, 4, 1, 2, 2, 3, 4, 4 };
-            player_side[6] = new SIDE[12]         { SIDE.NULL, SIDE.NULL, SIDE.NULL, SIDE.NULL,SIDE.NULL, SIDE.NULL,SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE };
+            player_side[6] = new SIDE[12]         { SIDE.ORANGE, SIDE.ORANGE, SIDE.ORANGE, SIDE.ORANGE,SIDE.ORANGE, SIDE.ORANGE,SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE, SIDE.BLUE };
             paddle_color[6] = new Color[12] { 
                 new Color(253, 89, 253), new Color(253, 89, 89), new Color(253, 171, 89), 
                 new Color(253, 253, 89), new Color(253, 89, 130), new Color(253, 130, 89), 
