@@ -22,12 +22,21 @@ namespace Microsoft.Xna.Framework.GamerServices
         // There is no dashboard to draw over the game.
         public static bool IsVisible { get { return false; } }
 
-        // Signs a local profile in on every connected pad that has none.
+        internal static bool sign_in_shown;
+
+        // At the GamerServicesComponent's next update, a local profile is signed in on every
+        // connected pad that has none.
         public static void ShowSignIn(int paneCount, bool onlineOnly)
+        {
+            sign_in_shown = true;
+        }
+
+        internal static void signIn()
         {
             for (PlayerIndex i = PlayerIndex.One; i <= PlayerIndex.Four; i++)
                 if (GamePad.GetState(i).IsConnected && Gamer.SignedInGamers.Find(g => g.PlayerIndex == i) == null)
                     Gamer.SignedInGamers.Add(new SignedInGamer(i));
+            sign_in_shown = false;
         }
 
         // Writes the box to the console and answers at once with its only button.
@@ -98,9 +107,15 @@ namespace Microsoft.Xna.Framework.GamerServices
         public SignedInGamer Gamer { get; private set; }
     }
 
-    // The LIVE services need no running part here.
+    // Completes a sign-in that the Guide was asked for.
     public class GamerServicesComponent : GameComponent
     {
         public GamerServicesComponent(Game game) : base(game) { }
+
+        public override void Update(GameTime gameTime)
+        {
+            if (Guide.sign_in_shown)
+                Guide.signIn();
+        }
     }
 }

@@ -93,7 +93,7 @@ namespace BlurBall.Tests
             VirtualPad.Tap(pad, buttons);
         }
 
-        public static T field<T>(object owner, string name)
+        public static T member<T>(object owner, string name)
         {
             Type type = owner as Type ?? owner.GetType();
             for (; type != null; type = type.BaseType)
@@ -125,7 +125,131 @@ namespace BlurBall.Tests
                     Level.quit_game = true;
             });
             waitUntil(() => Game1.in_menu && !Game1.create_menu && Menus.cur_menu == MENU.MAIN);
-            waitUntil(() => field<pongxbox.Timer>(menus, "from_game_timer").timerFinished);
+            waitUntil(() => member<pongxbox.Timer>(menus, "from_game_timer").timerFinished);
+        }
+
+        public static string state()
+        {
+            return member<object>(menus, "cur_state").ToString();
+        }
+
+        // A tap on the main menu once it takes input.
+        public static void mainTap(string buttons)
+        {
+            waitUntil(() => Menus.cur_menu == MENU.MAIN && state() == "STAY" && member<pongxbox.Timer>(menus, "from_game_timer").timerFinished);
+            tap(buttons);
+        }
+
+        // A tap in the local play menus once they take input (after their short delays).
+        public static void localTap(string buttons, int pad = 1)
+        {
+            waitUntil(() => state() == "STAY" && member<pongxbox.Timer>(menus, "t_local").timerFinished
+                && member<pongxbox.Timer>(menus, "ls_change_level").timerFinished
+                && (localState() != "SELECT_LOCATION" || member<pongxbox.Timer>(menus, "show_screen_overlay").timerFinished));
+            tap(buttons, pad);
+        }
+
+        public static string localState()
+        {
+            return member<object>(menus, "ls_state").ToString();
+        }
+
+        public static Player[] slots { get { return member<Player[]>(menus, "temp_players"); } }
+        public static Player[] cpus { get { return member<Player[]>(menus, "cpu_players"); } }
+
+        // Main menu, Play: the level select.
+        public static void toLevelSelect()
+        {
+            toMainMenu();
+            mainTap("A");
+            waitUntil(() => Menus.cur_menu == MENU.LOCAL_SETTING && state() == "STAY" && localState() == "PIC_LEVEL");
+        }
+
+        // The level chosen with Right, then A: its match settings.
+        public static void toSettings(int level)
+        {
+            toLevelSelect();
+            for (int i = 0; i < level; i++)
+            {
+                localTap("Right");
+                int next = i + 1;
+                waitUntil(() => member<int>(menus, "ls_cur_level") == next);
+            }
+            localTap("A");
+            waitUntil(() => localState() == "SET_VARIABLES");
+        }
+
+        // OK in the settings (Up wraps to it): choosing positions.
+        public static void toPositions(int level)
+        {
+            toSettings(level);
+            localTap("Up");
+            localTap("A");
+            waitUntil(() => localState() == "SELECT_LOCATION");
+        }
+
+        // A on the pad joins: the player's slot.
+        public static int join(int pad)
+        {
+            localTap("A", pad);
+            waitUntil(() => Array.FindIndex(slots, p => p != null && (int)p.controller_index == pad - 1) >= 0);
+            return Array.FindIndex(slots, p => p != null && (int)p.controller_index == pad - 1);
+        }
+
+        // A, A: the joined player keeps the paddle shown and is ready.
+        public static void ready(int slot, int pad)
+        {
+            localTap("A", pad);
+            waitUntil(() => slots[slot].player_state == PLAYER_STATE.SELECT_PADDLE);
+            localTap("A", pad);
+            waitUntil(() => slots[slot].player_state == PLAYER_STATE.READY);
+        }
+
+        // Start: the player on the pad sets the CPUs.
+        public static void cpuSetter(int pad)
+        {
+            localTap("Start", pad);
+            waitUntil(() => member<bool>(menus, "setCPU"));
+        }
+
+        // A, A: a CPU on the setter's cursor, with the paddle shown.
+        public static int addCpu(int pad)
+        {
+            localTap("A", pad);
+            int slot = -1;
+            waitUntil(() => (slot = Array.FindIndex(cpus, c => c != null && c.player_state != PLAYER_STATE.READY)) >= 0);
+            localTap("A", pad);
+            waitUntil(() => cpus[slot].player_state == PLAYER_STATE.READY);
+            return slot;
+        }
+
+        // Start again: the match, once it is loaded and counted down.
+        public static void startMatch(int pad)
+        {
+            localTap("Start", pad);
+            waitUntil(() => !Game1.in_menu && Game1.level != null, 30);
+            waitUntil(() => !Game1.LOAD_LEVEL && Level.cur_phase == PHASE.GAME, 90);
+        }
+
+        // Pad 1 on the first blue (right) slot against a CPU on the first orange (left) one,
+        // with the settings left as they are.
+        public static void playerAgainstCpu(int level)
+        {
+            toPositions(level);
+            playAgainstCpu();
+        }
+
+        // The same from the position select.
+        public static void playAgainstCpu()
+        {
+            join(1);
+            localTap("RT");
+            int slot = -1;
+            waitUntil(() => (slot = Array.FindIndex(slots, p => p != null)) >= member<LevelData>(menus, "level_data").maxPlayer / 2);
+            ready(slot, 1);
+            cpuSetter(1);
+            addCpu(1);
+            startMatch(1);
         }
 
         public static string repositoryPath(string name)
@@ -136,18 +260,38 @@ namespace BlurBall.Tests
             return Path.GetFullPath(Path.Combine(dir.FullName, name));
         }
 
-        // Runs the tests' actions after Game1's Update.
-        private class Hook : GameComponent
+        // The frame as it is shown, after Game1 and its components have drawn it.
+        public static Color[] capture()
+        {
+            Color[] frame = new Color[Game1.screen_width * Game1.screen_height];
+            ManualResetEventSlim done = new ManualResetEventSlim();
+            onGame(() => captures.Enqueue(() => { game.GraphicsDevice.GetBackBufferData(frame); done.Set(); }));
+            Assert.True(done.Wait(30000), "the game stopped drawing");
+            return frame;
+        }
+
+        private static ConcurrentQueue<Action> captures = new ConcurrentQueue<Action>();
+
+        // Runs the tests' actions after Game1's Update, and the captures after everything is drawn.
+        private class Hook : DrawableGameComponent
         {
             public Hook(Game game) : base(game)
             {
                 UpdateOrder = int.MaxValue;
+                DrawOrder = int.MaxValue;
             }
 
             public override void Update(GameTime game_time)
             {
                 Action action;
                 while (actions.TryDequeue(out action))
+                    action();
+            }
+
+            public override void Draw(GameTime game_time)
+            {
+                Action action;
+                while (captures.TryDequeue(out action))
                     action();
             }
         }

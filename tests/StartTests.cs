@@ -25,7 +25,7 @@ namespace BlurBall.Tests
         [Fact]
         public void GameStartsAtTheMainMenuWithItsMusic()
         {
-            DrawableString[] buttons = field<DrawableString[]>(menus, "man_buttons");
+            DrawableString[] buttons = member<DrawableString[]>(menus, "man_buttons");
             Assert.Equal(new[] { "Play", "Enter Cheat Code", "Credits", "Dashboard" }, Array.ConvertAll(buttons, b => b.text));
             Assert.Equal(MediaState.Playing, MediaPlayer.State);
             Assert.Same(Game1.song_menu, MediaPlayer.Queue.ActiveSong);
