@@ -13,7 +13,7 @@ namespace BlurBall.Tests
     {
         public DrawTests()
         {
-            toMainMenu();
+            reset();
         }
 
         private static int brightest(Color[] frame, Rectangle area)

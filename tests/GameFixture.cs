@@ -87,10 +87,11 @@ namespace BlurBall.Tests
             }
         }
 
-        // A tap on the stand-in pad: press, hold 100 ms, release.
+        // A tap on the stand-in pad, held for two frames only: a press held longer than a quarter
+        // of a second of game time repeats in the menus, and a slow frame can hold it that long.
         public static void tap(string buttons, int pad = 1)
         {
-            VirtualPad.Tap(pad, buttons);
+            VirtualPad.Tap(pad, buttons, 0);
         }
 
         public static T member<T>(object owner, string name)
@@ -107,7 +108,20 @@ namespace BlurBall.Tests
 
         public static Menus menus { get { return game.menus; } }
 
-        // Back to a main menu ready for input, as a sign-out does, in this copy's trial mode with no cheat.
+        // Each test starts at the main menu, in this copy's trial mode, with no cheat.
+        public static void reset()
+        {
+            onGame(() =>
+            {
+                Guide.SimulateTrialMode = true;
+                Game1.cheat_color = CHEAT_CODE_BALL_COLORS.NONE;
+                Game1.cheat_sound = CHEAT_CODE_SOUND.NONE;
+                Game1.cheat_ball = CHEAT_CODE_OTHER.NONE;
+            });
+            toMainMenu();
+        }
+
+        // Back to a main menu ready for input, as a sign-out does.
         public static void toMainMenu()
         {
             for (int pad = 1; pad <= VirtualPad.Count; pad++)
@@ -115,10 +129,6 @@ namespace BlurBall.Tests
             waitUntil(() => !Game1.LOAD_LEVEL, 60);
             onGame(() =>
             {
-                Guide.SimulateTrialMode = true;
-                Game1.cheat_color = CHEAT_CODE_BALL_COLORS.NONE;
-                Game1.cheat_sound = CHEAT_CODE_SOUND.NONE;
-                Game1.cheat_ball = CHEAT_CODE_OTHER.NONE;
                 if (Game1.in_menu)
                     Game1.create_menu = true;
                 else

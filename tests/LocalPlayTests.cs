@@ -14,7 +14,7 @@ namespace BlurBall.Tests
     {
         public LocalPlayTests()
         {
-            toMainMenu();
+            reset();
         }
 
         private static string[] amounts()
@@ -156,6 +156,109 @@ namespace BlurBall.Tests
             tap("Down");
             tap("A");
             waitUntil(() => Game1.in_menu && Menus.cur_menu == MENU.MAIN);
+        }
+    
+        [Fact]
+        public void MatchEndsAtTheTimeLimit()
+        {
+            toSettings(0);
+            localTap("Down");
+            localTap("Left");
+            waitUntil(() => amounts()[1] == "500");
+            localTap("Down");
+            localTap("Down");
+            localTap("Down");
+            localTap("A");
+            waitUntil(() => localState() == "SELECT_LOCATION");
+            playAgainstCpu();
+            Assert.Equal(60f, Level.level.duration);
+            waitUntil(() => Level.cur_phase == PHASE.END, 180);
+            Assert.True(member<pongxbox.Timer>(Game1.level, "game_timer").timerFinished);
+            Assert.True(Math.Max(Level.orange_score, Level.blue_score) < 500);
+        }
+
+        [Fact]
+        public void PauseMenuResumesRestartsContinuesAndExits()
+        {
+            playerAgainstCpu(0);
+            tap("Start");
+            waitUntil(() => Level.cur_phase == PHASE.PAUSE);
+            tap("A");
+            waitUntil(() => Level.cur_phase == PHASE.GAME);
+            tap("Start");
+            waitUntil(() => Level.cur_phase == PHASE.PAUSE);
+            tap("B");
+            waitUntil(() => Level.cur_phase == PHASE.GAME);
+
+            tap("Start");
+            waitUntil(() => Level.cur_phase == PHASE.PAUSE);
+            tap("Up");
+            tap("A");
+            waitUntil(() => member<int>(Game1.level, "ball_fest_counter") == 1);
+            Assert.Equal(PHASE.PAUSE, Level.cur_phase);
+            Assert.Equal(0, Game1.level.pause_screen_index);
+
+            Level first = Game1.level;
+            tap("Down");
+            tap("A");
+            waitUntil(() => Game1.level != first && !Game1.LOAD_LEVEL && Level.cur_phase == PHASE.GAME, 90);
+
+            tap("Start");
+            waitUntil(() => Level.cur_phase == PHASE.PAUSE);
+            tap("Down");
+            tap("Down");
+            tap("A");
+            waitUntil(() => Game1.in_menu && Menus.cur_menu == MENU.MAIN && Game1.level == null);
+        }
+
+        [Fact]
+        public void UnpluggedPadPausesTheMatch()
+        {
+            playerAgainstCpu(0);
+            VirtualPad.Detach();
+            try
+            {
+                waitUntil(() => Level.cur_phase == PHASE.PAUSE);
+            }
+            finally
+            {
+                VirtualPad.Attach(2);
+                waitUntil(() => VirtualPad.WaitUntilOpened(2));
+            }
+            tap("B");
+            waitUntil(() => Level.cur_phase == PHASE.GAME);
+        }
+
+        [Fact]
+        public void SigningOutQuitsTheMatch()
+        {
+            playerAgainstCpu(0);
+            onGame(() => SignedInGamer.SignOut(PlayerIndex.One));
+            waitUntil(() => Game1.in_menu && Menus.cur_menu == MENU.MAIN && Game1.level == null);
+        }
+
+        // Level 6, in the full game: the left half plays as orange and is healed as orange.
+        [Fact]
+        public void PinballIsPlayedWithTheLeftSideOrange()
+        {
+            Guide.SimulateTrialMode = false;
+            playerAgainstCpu(6);
+            Assert.Equal(6, Level.level.levelIndex);
+            Assert.IsType<LevelPinballOvers>(Level.level.cur_overs);
+            Player left = Level.players[0];
+            Assert.Equal(SIDE.ORANGE, left.cur_side);
+            waitUntil(() => Level.balls.Any(b => b != null && b.ball.position != Level.level.ballStart));
+
+            Color[] paddle = left.current_paddle.paddle.color_data;
+            int solid = Array.FindIndex(left.max_color_data, c => c.A != 0);
+            onGame(() =>
+            {
+                paddle[solid].A = 10;
+                Level.healPlayers(SIDE.BLUE);
+            });
+            Assert.Equal(10, paddle[solid].A);
+            onGame(() => Level.healPlayers(SIDE.ORANGE));
+            Assert.True(paddle[solid].A > 10);
         }
     }
 }

@@ -19,7 +19,7 @@ namespace BlurBall.Tests
     {
         public StartTests()
         {
-            toMainMenu();
+            reset();
         }
 
         [Fact]
