@@ -139,13 +139,13 @@ namespace Microsoft.Xna.Framework.Net
         public event EventHandler<GameEndedEventArgs> GameEnded;
         public event EventHandler<NetworkSessionEndedEventArgs> SessionEnded;
 
-        private NetworkSession(IEnumerable<string> gamertags, int maxGamers)
+        private NetworkSession(IEnumerable<SignedInGamer> gamers, int maxGamers)
         {
             MaxGamers = maxGamers;
             NetworkMachine machine = new NetworkMachine();
-            foreach (string tag in gamertags)
+            foreach (SignedInGamer signed_in in gamers)
             {
-                LocalNetworkGamer gamer = new LocalNetworkGamer((byte)all.Count, tag);
+                LocalNetworkGamer gamer = new LocalNetworkGamer((byte)all.Count, signed_in.Gamertag);
                 gamer.Machine = machine;
                 all.Add(gamer);
                 local.Add(gamer);
@@ -154,16 +154,13 @@ namespace Microsoft.Xna.Framework.Net
 
         public static NetworkSession Create(NetworkSessionType type, int maxLocalGamers, int maxGamers)
         {
-            return new NetworkSession(Gamer.SignedInGamers.ConvertAll(g => g.Gamertag).GetRange(0, Math.Min(maxLocalGamers, Gamer.SignedInGamers.Count)), maxGamers);
+            return new NetworkSession(Gamer.SignedInGamers.GetRange(0, Math.Min(maxLocalGamers, Gamer.SignedInGamers.Count)), maxGamers);
         }
 
         public static NetworkSession Create(NetworkSessionType type, IEnumerable<SignedInGamer> localGamers,
             int maxGamers, int privateGamerSlots, NetworkSessionProperties properties)
         {
-            List<string> tags = new List<string>();
-            foreach (SignedInGamer g in localGamers)
-                tags.Add(g.Gamertag);
-            return new NetworkSession(tags, maxGamers);
+            return new NetworkSession(localGamers, maxGamers);
         }
 
         // No other machine can be reached from here.

@@ -14,7 +14,6 @@ namespace Microsoft.Xna.Framework.Media
     public class Video
     {
         public TimeSpan Duration { get; internal set; }
-        public float FramesPerSecond { get; internal set; }
         internal Texture2D frame;
     }
 
@@ -34,7 +33,7 @@ namespace Microsoft.Xna.Framework.Media
             video.Duration = TimeSpan.FromMilliseconds(input.ReadObject<int>());
             int width = input.ReadObject<int>();
             int height = input.ReadObject<int>();
-            video.FramesPerSecond = input.ReadObject<float>();
+            input.ReadObject<float>(); //frames per second
             input.ReadObject<int>(); //soundtrack type
             IGraphicsDeviceService graphics = (IGraphicsDeviceService)input.ContentManager.ServiceProvider.GetService(typeof(IGraphicsDeviceService));
             video.frame = new Texture2D(graphics.GraphicsDevice, width, height);
