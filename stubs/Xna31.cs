@@ -1,5 +1,6 @@
 // Stand-ins for XNA 3.1 graphics members that MonoGame (the XNA 4.0 API) lacks or changed.
 // Each hands on to MonoGame's own 4.0 call.
+using System.Runtime.CompilerServices;
 using System.Threading;
 using Microsoft.Xna.Framework.Graphics;
 
@@ -53,9 +54,17 @@ namespace Microsoft.Xna.Framework.Graphics
             device.SetRenderTarget(target);
         }
 
+        // XNA 3.1 resolved a render target into a texture of its own, which can be drawn while
+        // the target is set again; MonoGame's target is itself the texture, so hand on a copy.
+        private static readonly ConditionalWeakTable<RenderTarget2D, Texture2D> resolved = new ConditionalWeakTable<RenderTarget2D, Texture2D>();
+
         public static Texture2D GetTexture(this RenderTarget2D target)
         {
-            return target;
+            Texture2D texture = resolved.GetValue(target, t => new Texture2D(t.GraphicsDevice, t.Width, t.Height, false, t.Format));
+            Color[] data = new Color[target.Width * target.Height];
+            target.GetData(data);
+            texture.SetData(data);
+            return texture;
         }
 
         public static void Begin(this Effect effect) { }

@@ -35,6 +35,19 @@ namespace BlurBall.Tests
                                  (int)(size.X * scale), (int)(size.Y * scale));
         }
 
+        // the frame that the action draws after a clear to black
+        private static Color[] drawn(Action<pongxbox.SpriteBatch> draw)
+        {
+            return onGame(() =>
+            {
+                game.GraphicsDevice.Clear(Color.Black);
+                draw(new pongxbox.SpriteBatch(game.GraphicsDevice));
+                Color[] pixels = new Color[Game1.screen_width * Game1.screen_height];
+                game.GraphicsDevice.GetBackBufferData(pixels);
+                return pixels;
+            });
+        }
+
         [Fact]
         public void MenuFrameIsScaledIntoScreenLocationWithDimEntriesDim()
         {
@@ -54,21 +67,33 @@ namespace BlurBall.Tests
         public void BloomMakesABrightShapeGlowBeyondItsEdge()
         {
             BloomComponent bloom = member<BloomComponent>(game, "bloom");
-            Color[] frame = onGame(() =>
+            Color[] frame = drawn(sprite_batch =>
             {
-                pongxbox.SpriteBatch sprite_batch = new pongxbox.SpriteBatch(game.GraphicsDevice);
-                game.GraphicsDevice.Clear(Color.Black);
                 sprite_batch.Begin();
                 sprite_batch.Draw(Game1.red_pixel, new Rectangle(590, 310, 100, 100), Color.White);
                 sprite_batch.End();
                 bloom.Draw(new GameTime());
-                Color[] pixels = new Color[Game1.screen_width * Game1.screen_height];
-                game.GraphicsDevice.GetBackBufferData(pixels);
-                return pixels;
             });
             Assert.Equal(255, frame[640 + 360 * 1280].G);
             Assert.True(frame[694 + 360 * 1280].G > 100, "no glow 4 px beyond the edge: " + frame[694 + 360 * 1280]);
             Assert.Equal(0, frame[790 + 360 * 1280].G);
+        }
+
+        [Fact]
+        public void ObjectGivenItsTextureAndPlaceIsDrawnDimAndNormal()
+        {
+            DrawableObject square = new DrawableObject(Game1.red_pixel, new Vector2(600, 300), new Rectangle(0, 0, 1, 1),
+                Color.White, 0, Vector2.Zero, 100, 0, null, null);
+            Color[] frame = drawn(sprite_batch =>
+            {
+                sprite_batch.Begin();
+                square.draw(sprite_batch, DRAW_OPTIONS.DIM);
+                square.position.X += 100;
+                square.draw(sprite_batch, DRAW_OPTIONS.NONE);
+                sprite_batch.End();
+            });
+            Assert.InRange(frame[650 + 350 * 1280].G, 78, 82);
+            Assert.InRange(frame[750 + 350 * 1280].G, 198, 202);
         }
     }
 }

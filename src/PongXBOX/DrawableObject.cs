@@ -73,6 +73,8 @@ namespace pongxbox
             this.rotation = rotation;
             this.z_Index = z_Index;
             this.scale = scale;
+            normal_a = 200;
+            dim_a = 80;
             this.display_rect = displayRect;
             this.effect = effect;
             this.objectRef = objectRef;

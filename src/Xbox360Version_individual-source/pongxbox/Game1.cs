@@ -701,6 +701,7 @@ namespace pongxbox
             catch(Exception e)
             {
                 String eh = e.Message;
+                throw;
             }
             
 
@@ -961,7 +962,7 @@ namespace pongxbox
             }
             catch(Exception)
             {
-
+                throw;
             }
         }
         public static void setLoadWords()
