@@ -98,9 +98,9 @@ namespace pongxbox {
                     }
                 }
             } else {
-                is_host = true;
+                is_host = e.Gamer.IsLocal;
                 another_local_gamer_on = false;
-                Game1.is_server = true;
+                Game1.is_server = e.Gamer.IsLocal;
             }
             if (players == null)
             {
@@ -632,15 +632,15 @@ namespace pongxbox {
                 if(player.network_id == lngamer.Id){
                     Vector2 dir = ball.velocity;
                     dir.Normalize();
-                    ushort angle = (ushort)Math.Abs((MathHelp.vector2DAngle(dir)*ball_angle_multipler));
+                    ushort angle = (ushort)(((MathHelp.vector2DAngle(dir) + MathHelper.TwoPi) % MathHelper.TwoPi) * ball_angle_multipler);
                     byte b_angle = (byte)angle;
                     byte b_angle_dir = (byte)(MathHelp.shiftBitIn(3,(angle & 0x600)));
-                    byte locy = (byte)(player.current_paddle.paddle.position.Y/45);
-                    ushort locy_rem = (byte)(player.current_paddle.paddle.position.Y % 45);
+                    byte locy = (byte)(player.current_paddle.paddle.position.Y/16);
+                    ushort locy_rem = (byte)(player.current_paddle.paddle.position.Y % 16);
                     locy_rem = (ushort)MathHelp.shiftBitOut(8,locy_rem);
                     int temp = (int)(ball.ball_hit_location.loc.X - player.current_paddle.paddle.position.X);
                     byte loc_x_dir = (1<<5);
-                    if(temp > 0){
+                    if(temp < 0){
                         loc_x_dir = 0;
                         temp = Math.Abs(temp);
                     }
@@ -648,7 +648,7 @@ namespace pongxbox {
 
                     ushort temp3 = (ushort)MathHelp.shiftBitOut(12, ball.ball_index);
 
-                    byte b1 = locy;
+                    byte b1 = (byte)(locy | MathHelp.shiftBitIn(2, angle & angle_dir_mask));
                     ushort b23 = (ushort)(temp3 | locy_rem | b_angle);
                     float time = (float)Game1.game_time.TotalGameTime.TotalSeconds;
                     try
@@ -660,7 +660,8 @@ namespace pongxbox {
                                 packet_writer.Write(time);
                                 packet_writer.Write(b1);
                                 packet_writer.Write(b23);
-                                NetworkGamer receiver = session.FindGamerById(player.network_id);
+                                packet_writer.Write((byte)(b_angle_dir | loc_x_dir | loc_x));
+                                NetworkGamer receiver = session.FindGamerById(p.network_id);
                                 if (receiver != null)
                                 {
                                     lngamer.SendData(packet_writer, SendDataOptions.InOrder, receiver);
@@ -686,17 +687,17 @@ namespace pongxbox {
                 if(p.network_id == sender.Id){
                     ushort b23 = packet_reader.ReadUInt16();
                     byte b4 = packet_reader.ReadByte();
-                    int temp = (byte)MathHelp.shiftBitOut(3,b4 & (3 << 6));
+                    int temp = MathHelp.shiftBitOut(3,b4 & (3 << 6));
                     int temp2 = b23 & 0xFF;
-                    int temp5 = temp2 | temp;
-                    byte locy = (byte)(op & ~(1 << 7));
+                    int temp5 = temp2 | temp | MathHelp.shiftBitOut(2, op & (1 << 6));
+                    byte locy = (byte)(op & op_remove_lobby);
                     int temp3 = MathHelp.shiftBitIn(8,b23 & (15 << 8));
                     int x_dir = b4 & (31);
                     int comp_val = b4 & (1 << 5);
                     if(comp_val == 0){
                         x_dir = x_dir*(-1);
                     }
-                    Vector2 locxy = new Vector2(p.current_paddle.paddle.position.X + x_dir, locy * 45 + temp3);
+                    Vector2 locxy = new Vector2(p.current_paddle.paddle.position.X + x_dir, locy * 16 + temp3);
                     int ball_index = MathHelp.shiftBitIn(12,b23 & (15 << 12));
                     if (ball_index < 0 || ball_index >= Level.balls.Length || Level.balls[ball_index] == null)
                     {
@@ -982,6 +983,8 @@ namespace pongxbox {
                     packet_writer.Write((byte)players[i].paddle_index);
                 }
             }
+            byte[] data = ((MemoryStream)packet_writer.BaseStream).ToArray();
+            packet_writer.BaseStream.SetLength(0);
             for (int i = 0; i < players.Count; i++)
             {
                 if (players[i].is_local_host)
@@ -989,6 +992,7 @@ namespace pongxbox {
                     //send to anyone
                     if (session != null && !session.IsDisposed)
                     {
+                        packet_writer.Write(data);
                         host.SendData(packet_writer, SendDataOptions.ReliableInOrder, session.FindGamerById(players[i].network_id));
                     }
 
@@ -1023,6 +1027,8 @@ namespace pongxbox {
                     packet_writer.Write((byte)players[i].player_index);
                 }
             }
+            byte[] data = ((MemoryStream)packet_writer.BaseStream).ToArray();
+            packet_writer.BaseStream.SetLength(0);
             for (int i = 0; i < players.Count; i++)
             {
                 if (players[i].is_local_host)
@@ -1030,6 +1036,7 @@ namespace pongxbox {
                     //send to anyone
                     if (session != null && !session.IsDisposed)
                     {
+                        packet_writer.Write(data);
                         host.SendData(packet_writer, SendDataOptions.ReliableInOrder, session.FindGamerById(players[i].network_id));
                     }
 
