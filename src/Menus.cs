@@ -549,7 +549,7 @@ namespace pongxbox
             Game1.LOAD_LEVEL = false;
             Game1.loading_counter = 0;
 
-            ls_level_select = new DrawableObject[7];
+            ls_level_select = new DrawableObject[LevelData.level_count];
             ls_level_stats = new DrawableString[ls_level_select.Length][];
             level_data = new LevelData(0, DIFFICULTY.EASY);
 
@@ -722,19 +722,19 @@ namespace pongxbox
 
             sl_name_position = new Vector2[2];
             DrawableString temp = new DrawableString(Game1.score_font, "Tgl");
-            sl_name_position[(int)sl_move_position] = new Vector2(0, temp.stringSize().Y + 40);
+            sl_name_position[sl_move_position] = new Vector2(0, temp.stringSize().Y + 40);
 
             sl_stat_text = new DrawableObject();
             sl_stat_text.texture = content.Load<Texture2D>("stat_text");
             sl_stat_text.display_rect = new Rectangle(0, 0, sl_stat_text.texture.Width, sl_stat_text.texture.Height);
             sl_stat_text.origin = new Vector2(sl_stat_text.texture.Width / 2f, 0);
 
-            sl_name_position[(int)sl_sel_position] = sl_name_position[(int)sl_move_position];
-            sl_name_position[(int)sl_sel_position].Y += sl_stat_text.display_rect.Height + 15;
+            sl_name_position[sl_sel_position] = sl_name_position[sl_move_position];
+            sl_name_position[sl_sel_position].Y += sl_stat_text.display_rect.Height + 15;
 
 
-            sl_paddle = new DrawableObject[7];
-            sl_arrows = new DrawableObject[7];
+            sl_paddle = new DrawableObject[LevelData.level_count];
+            sl_arrows = new DrawableObject[LevelData.level_count];
             
             LevelData temp_data = new LevelData();
             Texture2D choose_arrow = content.Load<Texture2D>("choose_arrow");
@@ -803,107 +803,107 @@ namespace pongxbox
             cheat_codes = new List<Buttons>[11];
 
             // Cheat 0: Blood
-            cheat_codes[0] = new List<Buttons>();
-            cheat_codes[0].Add(Buttons.A);
-            cheat_codes[0].Add(Buttons.B);
-            cheat_codes[0].Add(Buttons.A);
-            cheat_codes[0].Add(Buttons.X);
-            cheat_codes[0].Add(Buttons.A);
-            cheat_codes[0].Add(Buttons.B);
-            cheat_codes[0].Add(Buttons.B);
+            cheat_codes[ch_blood] = new List<Buttons>();
+            cheat_codes[ch_blood].Add(Buttons.A);
+            cheat_codes[ch_blood].Add(Buttons.B);
+            cheat_codes[ch_blood].Add(Buttons.A);
+            cheat_codes[ch_blood].Add(Buttons.X);
+            cheat_codes[ch_blood].Add(Buttons.A);
+            cheat_codes[ch_blood].Add(Buttons.B);
+            cheat_codes[ch_blood].Add(Buttons.B);
 
 
             // Cheat 1: SFA
-            cheat_codes[1] = new List<Buttons>();
-            cheat_codes[1].Add(Buttons.DPadDown);
-            cheat_codes[1].Add(Buttons.DPadRight);
-            cheat_codes[1].Add(Buttons.A);
-            cheat_codes[1].Add(Buttons.DPadDown);
-            cheat_codes[1].Add(Buttons.DPadRight);
-            cheat_codes[1].Add(Buttons.A);
-            cheat_codes[1].Add(Buttons.DPadDown);
-            cheat_codes[1].Add(Buttons.DPadRight);
-            cheat_codes[1].Add(Buttons.A);
+            cheat_codes[ch_sfa] = new List<Buttons>();
+            cheat_codes[ch_sfa].Add(Buttons.DPadDown);
+            cheat_codes[ch_sfa].Add(Buttons.DPadRight);
+            cheat_codes[ch_sfa].Add(Buttons.A);
+            cheat_codes[ch_sfa].Add(Buttons.DPadDown);
+            cheat_codes[ch_sfa].Add(Buttons.DPadRight);
+            cheat_codes[ch_sfa].Add(Buttons.A);
+            cheat_codes[ch_sfa].Add(Buttons.DPadDown);
+            cheat_codes[ch_sfa].Add(Buttons.DPadRight);
+            cheat_codes[ch_sfa].Add(Buttons.A);
 
             // Cheat 2: Aggie
-            cheat_codes[2] = new List<Buttons>();
-            cheat_codes[2].Add(Buttons.DPadLeft);
-            cheat_codes[2].Add(Buttons.DPadLeft);
-            cheat_codes[2].Add(Buttons.DPadRight);
-            cheat_codes[2].Add(Buttons.DPadRight);
-            cheat_codes[2].Add(Buttons.DPadLeft);
-            cheat_codes[2].Add(Buttons.DPadLeft);
-            cheat_codes[2].Add(Buttons.DPadRight);
-            cheat_codes[2].Add(Buttons.DPadRight);
-            cheat_codes[2].Add(Buttons.B);
-            cheat_codes[2].Add(Buttons.A);
+            cheat_codes[ch_aggie] = new List<Buttons>();
+            cheat_codes[ch_aggie].Add(Buttons.DPadLeft);
+            cheat_codes[ch_aggie].Add(Buttons.DPadLeft);
+            cheat_codes[ch_aggie].Add(Buttons.DPadRight);
+            cheat_codes[ch_aggie].Add(Buttons.DPadRight);
+            cheat_codes[ch_aggie].Add(Buttons.DPadLeft);
+            cheat_codes[ch_aggie].Add(Buttons.DPadLeft);
+            cheat_codes[ch_aggie].Add(Buttons.DPadRight);
+            cheat_codes[ch_aggie].Add(Buttons.DPadRight);
+            cheat_codes[ch_aggie].Add(Buttons.B);
+            cheat_codes[ch_aggie].Add(Buttons.A);
 
             // Cheat 3: Crazy Colors
-            cheat_codes[3] = new List<Buttons>();
-            cheat_codes[3].Add(Buttons.DPadLeft);
-            cheat_codes[3].Add(Buttons.DPadRight);
-            cheat_codes[3].Add(Buttons.DPadLeft);
-            cheat_codes[3].Add(Buttons.DPadUp);
-            cheat_codes[3].Add(Buttons.DPadLeft);
-            cheat_codes[3].Add(Buttons.DPadDown);
-            cheat_codes[3].Add(Buttons.DPadLeft);
-            cheat_codes[3].Add(Buttons.DPadLeft);
+            cheat_codes[ch_crazy_colors] = new List<Buttons>();
+            cheat_codes[ch_crazy_colors].Add(Buttons.DPadLeft);
+            cheat_codes[ch_crazy_colors].Add(Buttons.DPadRight);
+            cheat_codes[ch_crazy_colors].Add(Buttons.DPadLeft);
+            cheat_codes[ch_crazy_colors].Add(Buttons.DPadUp);
+            cheat_codes[ch_crazy_colors].Add(Buttons.DPadLeft);
+            cheat_codes[ch_crazy_colors].Add(Buttons.DPadDown);
+            cheat_codes[ch_crazy_colors].Add(Buttons.DPadLeft);
+            cheat_codes[ch_crazy_colors].Add(Buttons.DPadLeft);
 
             // Cheat 4: Lights Out!
-            cheat_codes[4] = new List<Buttons>();
-            cheat_codes[4].Add(Buttons.DPadDown);
-            cheat_codes[4].Add(Buttons.DPadUp);
-            cheat_codes[4].Add(Buttons.DPadLeft);
-            cheat_codes[4].Add(Buttons.DPadRight);
+            cheat_codes[ch_ligths_out] = new List<Buttons>();
+            cheat_codes[ch_ligths_out].Add(Buttons.DPadDown);
+            cheat_codes[ch_ligths_out].Add(Buttons.DPadUp);
+            cheat_codes[ch_ligths_out].Add(Buttons.DPadLeft);
+            cheat_codes[ch_ligths_out].Add(Buttons.DPadRight);
 
             // Cheat 5: Animal
-            cheat_codes[5] = new List<Buttons>();
-            cheat_codes[5].Add(Buttons.DPadRight);
-            cheat_codes[5].Add(Buttons.X);
-            cheat_codes[5].Add(Buttons.A);
-            cheat_codes[5].Add(Buttons.DPadRight);
+            cheat_codes[ch_animal] = new List<Buttons>();
+            cheat_codes[ch_animal].Add(Buttons.DPadRight);
+            cheat_codes[ch_animal].Add(Buttons.X);
+            cheat_codes[ch_animal].Add(Buttons.A);
+            cheat_codes[ch_animal].Add(Buttons.DPadRight);
 
             // Cheat 6: Bounce Sounds!
-            cheat_codes[6] = new List<Buttons>();
-            cheat_codes[6].Add(Buttons.B);
-            cheat_codes[6].Add(Buttons.Y);
-            cheat_codes[6].Add(Buttons.A);
-            cheat_codes[6].Add(Buttons.X);
-            cheat_codes[6].Add(Buttons.A);
-            cheat_codes[6].Add(Buttons.Y);
-            cheat_codes[6].Add(Buttons.Y);
+            cheat_codes[ch_bounce] = new List<Buttons>();
+            cheat_codes[ch_bounce].Add(Buttons.B);
+            cheat_codes[ch_bounce].Add(Buttons.Y);
+            cheat_codes[ch_bounce].Add(Buttons.A);
+            cheat_codes[ch_bounce].Add(Buttons.X);
+            cheat_codes[ch_bounce].Add(Buttons.A);
+            cheat_codes[ch_bounce].Add(Buttons.Y);
+            cheat_codes[ch_bounce].Add(Buttons.Y);
             
             // Cheat 7: Double Time
-            cheat_codes[7] = new List<Buttons>();
-            cheat_codes[7].Add(Buttons.A);
-            cheat_codes[7].Add(Buttons.A);
-            cheat_codes[7].Add(Buttons.B);
-            cheat_codes[7].Add(Buttons.B);
+            cheat_codes[ch_double_time] = new List<Buttons>();
+            cheat_codes[ch_double_time].Add(Buttons.A);
+            cheat_codes[ch_double_time].Add(Buttons.A);
+            cheat_codes[ch_double_time].Add(Buttons.B);
+            cheat_codes[ch_double_time].Add(Buttons.B);
 
             // Cheat 8: God Like
-            cheat_codes[8] = new List<Buttons>();
-            cheat_codes[8].Add(Buttons.A);
-            cheat_codes[8].Add(Buttons.Y);
-            cheat_codes[8].Add(Buttons.X);
-            cheat_codes[8].Add(Buttons.B);
+            cheat_codes[ch_god_like] = new List<Buttons>();
+            cheat_codes[ch_god_like].Add(Buttons.A);
+            cheat_codes[ch_god_like].Add(Buttons.Y);
+            cheat_codes[ch_god_like].Add(Buttons.X);
+            cheat_codes[ch_god_like].Add(Buttons.B);
 
             // Cheat 9: Matrix
-            cheat_codes[9] = new List<Buttons>();
-            cheat_codes[9].Add(Buttons.A);
-            cheat_codes[9].Add(Buttons.A);
-            cheat_codes[9].Add(Buttons.DPadLeft);
-            cheat_codes[9].Add(Buttons.DPadRight);
-            cheat_codes[9].Add(Buttons.DPadDown);
-            cheat_codes[9].Add(Buttons.B);
+            cheat_codes[ch_maxtrix] = new List<Buttons>();
+            cheat_codes[ch_maxtrix].Add(Buttons.A);
+            cheat_codes[ch_maxtrix].Add(Buttons.A);
+            cheat_codes[ch_maxtrix].Add(Buttons.DPadLeft);
+            cheat_codes[ch_maxtrix].Add(Buttons.DPadRight);
+            cheat_codes[ch_maxtrix].Add(Buttons.DPadDown);
+            cheat_codes[ch_maxtrix].Add(Buttons.B);
 
             // Cheat 10: Super_AI
-            cheat_codes[10] = new List<Buttons>();
-            cheat_codes[10].Add(Buttons.A);
-            cheat_codes[10].Add(Buttons.A);
-            cheat_codes[10].Add(Buttons.X);
-            cheat_codes[10].Add(Buttons.Y);
-            cheat_codes[10].Add(Buttons.B);
-            cheat_codes[10].Add(Buttons.B);
+            cheat_codes[ch_super_ai] = new List<Buttons>();
+            cheat_codes[ch_super_ai].Add(Buttons.A);
+            cheat_codes[ch_super_ai].Add(Buttons.A);
+            cheat_codes[ch_super_ai].Add(Buttons.X);
+            cheat_codes[ch_super_ai].Add(Buttons.Y);
+            cheat_codes[ch_super_ai].Add(Buttons.B);
+            cheat_codes[ch_super_ai].Add(Buttons.B);
         }
 
         public void reset(MENU pos)
@@ -1017,7 +1017,7 @@ namespace pongxbox
             Game1.loading_counter = 0;
             switch (just_set_cheat)
             {
-                case 6:
+                case ch_bounce:
                     Game1.LOAD_LEVEL = true;
                     Game1.max_load_counter = 62;
                     Game1.bounce_sound = new SoundEffect[62];
@@ -1027,7 +1027,7 @@ namespace pongxbox
                         Game1.loading_counter++;
                     }
                     break;
-                case 0:
+                case ch_blood:
                     Game1.LOAD_LEVEL = true;
                     Game1.max_load_counter = 5;
                     Game1.blood_sound = new SoundEffect[5];
@@ -1042,7 +1042,7 @@ namespace pongxbox
                     Game1.blood_sound[4] = Game1.content_sound.Load<SoundEffect>("Sound/Blood/blood (5)");
                     Game1.loading_counter++;
                     break;
-                case 5:
+                case ch_animal:
                     Game1.LOAD_LEVEL = true;
                     Game1.max_load_counter = 17;
                     Game1.animal_sound = new SoundEffect[17];
@@ -1052,13 +1052,13 @@ namespace pongxbox
                         Game1.loading_counter++;
                     }
                     break;
-                case 7:
+                case ch_double_time:
                     break;
-                case 8:
+                case ch_god_like:
                     break;
-                case 9:
+                case ch_maxtrix:
                     break;
-                case 10:
+                case ch_super_ai:
                     break;
             }
             Game1.LOAD_LEVEL = false;
@@ -1141,48 +1141,48 @@ namespace pongxbox
 
                         switch (a)
                         {
-                            case 10:        // Super_AI
+                            case ch_super_ai:        // Super_AI
                                 Game1.cheat_ball = CHEAT_CODE_OTHER.SUPER_AI;
                                 loadData();
                                 break;
-                            case 1:     // SFA
+                            case ch_sfa:     // SFA
                                 Game1.cheat_color = CHEAT_CODE_BALL_COLORS.SFA;
                                 loadData();
                                 break;
-                            case 9:     // Matrix
+                            case ch_maxtrix:     // Matrix
                                 Game1.cheat_ball = CHEAT_CODE_OTHER.MATRIX;
                                 loadData();
                                 break;
-                            case 4:     // Lights out
+                            case ch_ligths_out:     // Lights out
                                 Game1.cheat_color = CHEAT_CODE_BALL_COLORS.INVIS0_BALL;
                                 loadData();
                                 break;
-                            case 8:     // God Like
+                            case ch_god_like:     // God Like
                                 Game1.cheat_ball = CHEAT_CODE_OTHER.GOD_LIKE;
                                 loadData();
                                 break;
-                            case 7:     // Double Time
+                            case ch_double_time:     // Double Time
                                 Game1.cheat_ball = CHEAT_CODE_OTHER.DOUBLE_TIME;
                                 loadData();
                                 break;
-                            case 3:     // Crazy Colors
+                            case ch_crazy_colors:     // Crazy Colors
                                 Game1.cheat_color = CHEAT_CODE_BALL_COLORS.CRAZY_COLOR;
                                 loadData();
                                 break;
-                            case 6:     // Bounce Sounds 
+                            case ch_bounce:     // Bounce Sounds 
                                 Game1.cheat_sound = CHEAT_CODE_SOUND.BOUNCE;
                                 loadData();
                                 break;
-                            case 0:     // Blood
+                            case ch_blood:     // Blood
                                 Game1.cheat_sound = CHEAT_CODE_SOUND.BLOOD;
                                 Game1.cheat_color = CHEAT_CODE_BALL_COLORS.BLOOD;
                                 loadData();
                                 break;
-                            case 5:     // Animal
+                            case ch_animal:     // Animal
                                 Game1.cheat_sound = CHEAT_CODE_SOUND.WEIRD;
                                 loadData();
                                 break;
-                            case 2:     // Aggie
+                            case ch_aggie:     // Aggie
                                 Game1.cheat_color = CHEAT_CODE_BALL_COLORS.AGGIE;
                                 loadData();
                                 break;
@@ -2484,19 +2484,19 @@ namespace pongxbox
                     switch (temp_players[a].player_state)
                     {
                         case PLAYER_STATE.JOIN:
-                            sl_position_is[a] = 0;
+                            sl_position_is[a] = SL_JOIN;
                             sl_player_name[a] = "";
                             break;
                         case PLAYER_STATE.SELECT_LOCATION:
-                            sl_position_is[a] = 1;
+                            sl_position_is[a] = SL_SEL_LOC;
                             sl_player_name[a] = temp_players[a].player.Gamertag;
                             break;
                         case PLAYER_STATE.SELECT_PADDLE:
-                            sl_position_is[a] = 2;
+                            sl_position_is[a] = SL_SEL_PAD;
                             sl_player_name[a] = temp_players[a].player.Gamertag;
                             break;
                         case PLAYER_STATE.READY:
-                            sl_position_is[a] = 3;
+                            sl_position_is[a] = SL_RDY;
 
                             if (cpu_players[a] == null)
                                 sl_player_name[a] = temp_players[a].player.Gamertag;
@@ -2507,7 +2507,7 @@ namespace pongxbox
                 }
                 else
                 {
-                    sl_position_is[a] = 0;
+                    sl_position_is[a] = SL_JOIN;
                     sl_player_name[a] = "";
                 }
 
@@ -2517,7 +2517,7 @@ namespace pongxbox
             {
                 switch (sl_position_is[j])
                 {
-                    case 0: // Not choose paddle, place in paddle spot
+                    case SL_JOIN: // Not choose paddle, place in paddle spot
                         if (cpu_players[j] == null)
                         {
                             sl_place_holders[ls_cur_level][j].color = level_data.paddleColor(j);
@@ -2569,7 +2569,7 @@ namespace pongxbox
 
                         }
                         break;
-                    case 1: // Just moved, show player name above the paddle
+                    case SL_SEL_LOC: // Just moved, show player name above the paddle
                         if (cpu_players[j] == null)
                         {
                             sl_place_holders[ls_cur_level][j].color = level_data.paddleColor(j);
@@ -2609,7 +2609,7 @@ namespace pongxbox
                             sl_gamer_tag_place_holders.drawText(sprite_batch, false);
                         }
                         break;
-                    case 2:  // One player has moved, show player name and in stat board, top is paddle sample.
+                    case SL_SEL_PAD:  // One player has moved, show player name and in stat board, top is paddle sample.
                         if (setCPU)
                             break;
                         if (cpu_players[j] != null)
@@ -2710,7 +2710,7 @@ namespace pongxbox
                             sl_paddle[ls_cur_level].draw(sprite_batch);
                         }
                         break;
-                    case 3: // Player is ready
+                    case SL_RDY: // Player is ready
                         if (j >= level_data.maxPlayer / 2f)
                         {
                             sl_paddle[ls_cur_level].sprite_effect = SpriteEffects.FlipHorizontally;
@@ -2736,7 +2736,7 @@ namespace pongxbox
                         sl_gamer_tag_place_holders.drawText(sprite_batch, false);
 
                         break;
-                    case 4:
+                    case SL_CPU:
                         sl_place_holders[ls_cur_level][j].color = Color.Goldenrod;
                         sl_place_holders[ls_cur_level][j].color.A = alpha;
                         sl_place_holders[ls_cur_level][j].draw(sprite_batch);
@@ -2828,26 +2828,26 @@ namespace pongxbox
                 {
                 	if(temp_players[a].player_state == PLAYER_STATE.READY)
                     {
-                        sl_position_is[a] = 3;
+                        sl_position_is[a] = SL_RDY;
                         if (cpu_players[a] == null)
                             sl_player_name[a] = temp_players[a].player.Gamertag;
                         else
                             sl_player_name[a] = "CPU";
 					} else {
 						
-						sl_position_is[a] = 0;
+						sl_position_is[a] = SL_JOIN;
 						sl_player_name[a] = "";
 						
 					}
                 }
                 else if(cpu_players[a] != null)
                 {
-                    sl_position_is[a] = 3;
+                    sl_position_is[a] = SL_RDY;
                     sl_player_name[a] = "CPU";
                 }
                 else
                 {
-                    sl_position_is[a] = 0;
+                    sl_position_is[a] = SL_JOIN;
                     sl_player_name[a] = "";
                 }
 
@@ -2859,15 +2859,15 @@ namespace pongxbox
                 switch (temp_players[chosen_player_index].current_cpu_state)
                 {
                     case CPU_STATE.pos:
-                        sl_position_is[temp_index] = 1;
+                        sl_position_is[temp_index] = SL_SEL_LOC;
                         sl_player_name[temp_index] = temp_players[chosen_player_index].player.Gamertag;
                         break;
                     case CPU_STATE.paddle:
-                        sl_position_is[temp_index] = 2;
+                        sl_position_is[temp_index] = SL_SEL_PAD;
                         sl_player_name[temp_index] = temp_players[chosen_player_index].player.Gamertag;
                         break;
                     case CPU_STATE.ready:
-                        sl_position_is[temp_index] = 3;
+                        sl_position_is[temp_index] = SL_RDY;
                         sl_player_name[temp_index] = "CPU";
                         break;
                 }
@@ -2877,7 +2877,7 @@ namespace pongxbox
             {
                 switch (sl_position_is[i])
                 {
-                    case 0: // Not choose paddle, place in paddle spot
+                    case SL_JOIN: // Not choose paddle, place in paddle spot
                         if (cpu_players[i] == null)
                         {
                             sl_place_holders[ls_cur_level][i].scale = 1;
@@ -2931,7 +2931,7 @@ namespace pongxbox
 
                         }
                         break;
-                    case 1: // Just moved, show player name above the paddle
+                    case SL_SEL_LOC: // Just moved, show player name above the paddle
 
                         sl_place_holders[ls_cur_level][i].color = Color.White;
                         sl_place_holders[ls_cur_level][i].scale = 1f;
@@ -2948,7 +2948,7 @@ namespace pongxbox
                         sl_gamer_tag_place_holders.drawText(sprite_batch);
 
                         break;
-                    case 2:  // One player has moved, show player name and in stat board, top is paddle sample.
+                    case SL_SEL_PAD:  // One player has moved, show player name and in stat board, top is paddle sample.
                         {
                             int temp = 0;
                             sl_paddle[ls_cur_level].color = Color.White;
@@ -2999,7 +2999,7 @@ namespace pongxbox
                             sl_paddle[ls_cur_level].draw(sprite_batch);
                         }
                         break;
-                    case 3: // Player is ready
+                    case SL_RDY: // Player is ready
                         if (i >= level_data.maxPlayer / 2f)
                         {
                             sl_paddle[ls_cur_level].sprite_effect = SpriteEffects.FlipHorizontally;
@@ -3033,7 +3033,7 @@ namespace pongxbox
                         sl_gamer_tag_place_holders.color.A = alpha;
                         sl_gamer_tag_place_holders.drawText(sprite_batch, false);
                         break;
-                    case 4:
+                    case SL_CPU:
                         sl_place_holders[ls_cur_level][i].color = Color.Goldenrod;
                         sl_place_holders[ls_cur_level][i].color.A = alpha;
                         sl_place_holders[ls_cur_level][i].draw(sprite_batch);
