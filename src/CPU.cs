@@ -42,8 +42,7 @@ namespace pongxbox
         int start = -1; //start the balls off as -1
         public CPU()
         {
-            Random temp = new Random();
-            paddle_index = temp.Next(0, PaddleList.paddle_count);
+            paddle_index = new Random().Next(0, PaddleList.paddle_count);
         }
         public override void choosePaddle(int paddle_index, GraphicsDevice graphics, LevelData data)
         {
@@ -62,7 +61,7 @@ namespace pongxbox
             Color temp_color = Color.Red;
             Vector2 pos = new Vector2();
             pos.X = current_paddle.paddle.position.X;
-            for (int i = 0; i < 720; i++)
+            for (int i = 0; i < Game1.screen_height; i++)
             {
                 if (base_weights[i] > 0)
                 {
@@ -120,7 +119,7 @@ namespace pongxbox
                                 {
                                     float abs = Math.Abs(data.maxPaddleHeight(player_location) - data.minPaddleHeight(player_location));
                                     base_location = abs * (multiplier / total) + data.maxPaddleHeight(player_location);
-                                    base_weights = new float[720];
+                                    base_weights = new float[Game1.screen_height];
                                     base_weights[(int)base_location] = 1;
                                     abs = 1.0f / (abs * segment_height / 2.0f);
                                     for (int i = (int)base_location - 1; i >= 0; i--)
@@ -191,7 +190,7 @@ namespace pongxbox
                                 {
                                     float abs = Math.Abs(data.maxPaddleHeight(player_location) - data.minPaddleHeight(player_location));
                                     base_location = abs * (multiplier / total) + data.maxPaddleHeight(player_location);
-                                    base_weights = new float[720];
+                                    base_weights = new float[Game1.screen_height];
                                     base_weights[(int)base_location] = 1;
                                     abs = 1.0f / (abs * segment_height / 2.0f);
                                     for (int i = (int)base_location - 1; i >= 0; i--)
@@ -239,7 +238,7 @@ namespace pongxbox
             float random_upper_limit; //random delay added on top of the base delay
             float more_random;
 
-            random_upper_limit = 0.04f * (int)Level.level.ballCount;
+            random_upper_limit = 0.04f * Level.level.ballCount;
             ran = new Random();
             more_random = (float)ran.NextDouble() * random_upper_limit;
 
@@ -257,7 +256,7 @@ namespace pongxbox
                     {
                         case Level.EASY:
                             vision = 300000 * data.scale;
-                            random_upper_limit = 0.45f * (int)data.ballCount;
+                            random_upper_limit = 0.45f * data.ballCount;
                             reaction_time_amount = 0.28f;
                             speed_reduction = 0.6f;
                             value_change = 0.15f;
@@ -265,7 +264,7 @@ namespace pongxbox
                             break;
                         case Level.MEDIUM:
                             vision = 400000 * data.scale;
-                            random_upper_limit = 0.3f * (int)data.ballCount;
+                            random_upper_limit = 0.3f * data.ballCount;
                             reaction_time_amount = 0.23f;
                             speed_reduction = 0.9f;
                             value_change = 0.2f;
@@ -273,7 +272,7 @@ namespace pongxbox
                             break;
                         case Level.HARD:
                             vision = 600000 * data.scale;
-                            random_upper_limit = 0.15f * (int)data.ballCount;
+                            random_upper_limit = 0.15f * data.ballCount;
                             reaction_time_amount = 0.15f;
                             value_change = 0.225f;
                             value_const_change = 0.05f;
@@ -286,7 +285,7 @@ namespace pongxbox
                     {
                         case Level.EASY:
                             vision = 500000 * data.scale;
-                            random_upper_limit = 0.3f * (int)data.ballCount;
+                            random_upper_limit = 0.3f * data.ballCount;
                             reaction_time_amount = 0.2f;
                             speed_reduction = 0.8f;
                             value_change = 0.3f;
@@ -294,7 +293,7 @@ namespace pongxbox
                             break;
                         case Level.MEDIUM:
                             vision = 700000 * data.scale;
-                            random_upper_limit = 0.15f * (int)data.ballCount;
+                            random_upper_limit = 0.15f * data.ballCount;
                             reaction_time_amount = 0.15f;
                             speed_reduction = 1.2f;
                             value_change = 0.4f;
@@ -302,7 +301,7 @@ namespace pongxbox
                             break;
                         case Level.HARD:
                             vision = 2500000 * data.scale;
-                            random_upper_limit = 0.05f * (int)data.ballCount;
+                            random_upper_limit = 0.05f * data.ballCount;
                             reaction_time_amount = 0.05f;
                             value_change = 1f;
                             value_const_change = 0.5f;
@@ -315,7 +314,7 @@ namespace pongxbox
                     {
                         case Level.EASY:
                             vision = 500000 * data.scale;
-                            random_upper_limit = 0.3f * (int)data.ballCount;
+                            random_upper_limit = 0.3f * data.ballCount;
                             reaction_time_amount = 0.2f;
                             speed_reduction = 8f;
                             value_change = 0.3f;
@@ -323,7 +322,7 @@ namespace pongxbox
                             break;
                         case Level.MEDIUM:
                             vision = 700000 * data.scale;
-                            random_upper_limit = 0.15f * (int)data.ballCount;
+                            random_upper_limit = 0.15f * data.ballCount;
                             reaction_time_amount = 0.15f;
                             speed_reduction = 12f;
                             value_change = 0.4f;
@@ -331,7 +330,7 @@ namespace pongxbox
                             break;
                         case Level.HARD:
                             vision = 1500000 * data.scale;
-                            random_upper_limit = 0.05f * (int)data.ballCount;
+                            random_upper_limit = 0.05f * data.ballCount;
                             reaction_time_amount = 0.08f;
                             value_change = 0.5f;
                             value_const_change = 0.5f;
@@ -367,7 +366,7 @@ namespace pongxbox
                     case SIDE.BLUE:
                         for (int i = 0; i < ball_dis.Length; i++)
                         {
-                            if (Level.balls[i] != null && Level.balls[i].velocity.X > 0 && current_paddle.paddle.position.X > Level.balls[i].ball.position.X && Level.balls[i].ball.position.Y < 720 && Level.balls[i].ball.position.Y >= 0 && base_weights[(int)Level.balls[i].ball.position.Y] > 0)
+                            if (Level.balls[i] != null && Level.balls[i].velocity.X > 0 && current_paddle.paddle.position.X > Level.balls[i].ball.position.X && Level.balls[i].ball.position.Y < Game1.screen_height && Level.balls[i].ball.position.Y >= 0 && base_weights[(int)Level.balls[i].ball.position.Y] > 0)
                             {
                                 ball_dis[i] = Vector2.DistanceSquared(Level.balls[i].ball.position + Level.balls[i].ball.origin, current_paddle.paddle.position + current_paddle.paddle.origin);
                             }
@@ -380,7 +379,7 @@ namespace pongxbox
                     case SIDE.ORANGE:
                         for (int i = 0; i < ball_dis.Length; i++)
                         {
-                            if (Level.balls[i] != null && Level.balls[i].velocity.X < 0 && current_paddle.paddle.position.X < Level.balls[i].ball.position.X && Level.balls[i].ball.position.Y < 720 && Level.balls[i].ball.position.Y >= 0 && base_weights[(int)Level.balls[i].ball.position.Y] > 0)
+                            if (Level.balls[i] != null && Level.balls[i].velocity.X < 0 && current_paddle.paddle.position.X < Level.balls[i].ball.position.X && Level.balls[i].ball.position.Y < Game1.screen_height && Level.balls[i].ball.position.Y >= 0 && base_weights[(int)Level.balls[i].ball.position.Y] > 0)
                             {
                                 ball_dis[i] = Vector2.DistanceSquared(Level.balls[i].ball.position + Level.balls[i].ball.origin, current_paddle.paddle.position + current_paddle.paddle.origin);
                             }

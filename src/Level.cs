@@ -485,8 +485,7 @@ namespace pongxbox
             }
             while (cur_phase != PHASE.END)
             {
-                DateTime start = DateTime.Now;
-                TimeSpan start_frame = start.TimeOfDay;
+                TimeSpan start_frame = DateTime.Now.TimeOfDay;
                 try
                 {
                     level.cur_overs.updateOvers();
@@ -526,8 +525,7 @@ namespace pongxbox
                 try
                 {
 
-                    DateTime start = DateTime.Now;
-                    TimeSpan start_frame = start.TimeOfDay;
+                    TimeSpan start_frame = DateTime.Now.TimeOfDay;
                     ps.update();
 
                     TimeSpan end_frame = DateTime.Now.TimeOfDay;
@@ -652,9 +650,9 @@ namespace pongxbox
                                 {
                                     
                                     if(balls[i].ball.color == Game1.COLOR_LEFT)
-                                        ps.addEffect(balls[i].direction, balls[i].ball.position, Game1.COLOR_LEFT, Game1.COLOR_LEFT, 0);
+                                        ps.addEffect(balls[i].direction, balls[i].ball.position, Game1.COLOR_LEFT, Game1.COLOR_LEFT, ParticleSystem.SPARK1);
                                     else
-                                        ps.addEffect(balls[i].direction, balls[i].ball.position, Game1.COLOR_RIGHT, Game1.COLOR_RIGHT, 0);
+                                        ps.addEffect(balls[i].direction, balls[i].ball.position, Game1.COLOR_RIGHT, Game1.COLOR_RIGHT, ParticleSystem.SPARK1);
 
                                     float balance = (balls[i].ball.position.X - (Game1.screen_width / 2.0f)) / (Game1.screen_width / 2.0f);
                                     if (balance < -1)
@@ -672,7 +670,7 @@ namespace pongxbox
                                 {
                                     Game1.Win.Play(1f, 0.0f, 1f);
                                     orange_score++;
-                                    ps.addEffect(Vector2.Zero, balls[i].ball.position, balls[i].ball.color, balls[i].ball.color, 2);
+                                    ps.addEffect(Vector2.Zero, balls[i].ball.position, balls[i].ball.color, balls[i].ball.color, ParticleSystem.RING1);
                                     balls[i] = null;
                                     ball_que.addBall(i, SIDE.ORANGE);
                                     orange_score_loc.origin = Game1.score_font.MeasureString(orange_score + "") / 2;
@@ -684,7 +682,7 @@ namespace pongxbox
                                 {
                                     Game1.Win.Play(1f, 0.0f, -1f);
                                     blue_score++;
-                                    ps.addEffect(Vector2.Zero, balls[i].ball.position, balls[i].ball.color, balls[i].ball.color, 2);
+                                    ps.addEffect(Vector2.Zero, balls[i].ball.position, balls[i].ball.color, balls[i].ball.color, ParticleSystem.RING1);
                                     balls[i] = null;
                                     ball_que.addBall(i, SIDE.BLUE);
                                     blue_score_loc.origin = Game1.score_font.MeasureString(blue_score + "") / 2;
@@ -914,7 +912,7 @@ namespace pongxbox
                     {
                         if (ball_boom_timer.updateTimer())
                         {
-                            ps.addEffect(Vector2.Zero, balls[i].ball.position, balls[i].ball.color, balls[i].ball.color, 3);
+                            ps.addEffect(Vector2.Zero, balls[i].ball.position, balls[i].ball.color, balls[i].ball.color, ParticleSystem.RING2);
                             balls[i] = null;
                             ball_boom_timer.resetTimer();
                         }
@@ -925,7 +923,7 @@ namespace pongxbox
                                 Game1.explod_sound.Play();
                                 balls[i].exploded_sound = true;
                             }
-                            ps.addEffect(Vector2.Zero, balls[i].ball.position, balls[i].ball.color, balls[i].ball.color, 4);
+                            ps.addEffect(Vector2.Zero, balls[i].ball.position, balls[i].ball.color, balls[i].ball.color, ParticleSystem.IMP_RING1);
                         }
                         return;
                     }
@@ -940,7 +938,7 @@ namespace pongxbox
                     {
                         if (ball_boom_timer.updateTimer())
                         {
-                            ps.addEffect(Vector2.Zero, balls[i].ball.position, Game1.COLOR_RIGHT, Game1.COLOR_RIGHT, 3);
+                            ps.addEffect(Vector2.Zero, balls[i].ball.position, Game1.COLOR_RIGHT, Game1.COLOR_RIGHT, ParticleSystem.RING2);
                             balls[i] = null;
                             ball_boom_timer.resetTimer();
                         }
@@ -951,7 +949,7 @@ namespace pongxbox
                                 Game1.explod_sound.Play();
                                 balls[i].exploded_sound = true;
                             }
-                            ps.addEffect(Vector2.Zero, balls[i].ball.position, Game1.COLOR_RIGHT, Game1.COLOR_RIGHT, 4);
+                            ps.addEffect(Vector2.Zero, balls[i].ball.position, Game1.COLOR_RIGHT, Game1.COLOR_RIGHT, ParticleSystem.IMP_RING1);
                         }
                         return;
                     }
@@ -966,7 +964,7 @@ namespace pongxbox
                     {
                         if (ball_boom_timer.updateTimer())
                         {
-                            ps.addEffect(Vector2.Zero, balls[i].ball.position, Game1.COLOR_LEFT, Game1.COLOR_LEFT, 3);
+                            ps.addEffect(Vector2.Zero, balls[i].ball.position, Game1.COLOR_LEFT, Game1.COLOR_LEFT, ParticleSystem.RING2);
                             balls[i] = null;
                             ball_boom_timer.resetTimer();
                         }
@@ -977,7 +975,7 @@ namespace pongxbox
                                 Game1.explod_sound.Play();
                                 balls[i].exploded_sound = true;
                             }
-                            ps.addEffect(Vector2.Zero, balls[i].ball.position, Game1.COLOR_LEFT, Game1.COLOR_LEFT, 4);
+                            ps.addEffect(Vector2.Zero, balls[i].ball.position, Game1.COLOR_LEFT, Game1.COLOR_LEFT, ParticleSystem.IMP_RING1);
                         }
                         return;
                     }
@@ -1018,7 +1016,7 @@ namespace pongxbox
                             new_alpha += (int)(new_alpha * score_heal + score_heal * 10);
                             if (new_alpha > 255)
                                 new_alpha = 255;
-                            if (new_alpha > (int)players[i].max_color_data[j].A)
+                            if (new_alpha > players[i].max_color_data[j].A)
                                 new_alpha = players[i].max_color_data[j].A;
                             players[i].current_paddle.paddle.color_data[j].A = (byte)new_alpha;
                         }
