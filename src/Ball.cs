@@ -194,7 +194,7 @@ namespace pongxbox
 				if (Level.players[p] != null)
 				{
 					points_of_collision_other.Clear();
-					float x = (float)Math.Abs(Level.players[p].current_paddle.paddle.position.X - ball.position.X - ball.origin.X);
+					float x = Math.Abs(Level.players[p].current_paddle.paddle.position.X - ball.position.X - ball.origin.X);
 					if (x <= 50f) {	
 						intersectBallOnPixel(ref ball, ref Level.players[p].current_paddle.paddle, ref points_of_collision, ref points_of_collision_other, Level.players[p]);
 						if (points_of_collision.Count > 0)
@@ -894,7 +894,7 @@ namespace pongxbox
 		
 		public Color intersectBallOnBackground(ref DrawableObject ball, ref DrawableObject obj)
 		{
-			if(ball.position.X < 1280f && ball.position.X >= 0f && ball.position.Y < 720f && ball.position.Y >= 0f)
+			if(ball.position.X < Game1.screen_width && ball.position.X >= 0f && ball.position.Y < Game1.screen_height && ball.position.Y >= 0f)
 			return obj.color_data[(int)(ball.position.X) + ((int)ball.position.Y * obj.texture.Width)]; else return Color.Black;						
 		}
 		

@@ -873,7 +873,7 @@ namespace pongxbox
                     if (show_splash_and_load && !load_at_start)
                     {
                         spriteBatch.Begin();
-                        spriteBatch.Draw(video_player.GetTexture(), new Rectangle((int)Game1.screen_center.X, (int)Game1.screen_center.Y, 1280 , 720), null, Color.White, 0, new Vector2(400, 225), SpriteEffects.None, 0);
+                        spriteBatch.Draw(video_player.GetTexture(), new Rectangle((int)Game1.screen_center.X, (int)Game1.screen_center.Y, Game1.screen_width , Game1.screen_height), null, Color.White, 0, new Vector2(400, 225), SpriteEffects.None, 0);
                         spriteBatch.End();
                     }
                     else

@@ -130,7 +130,7 @@ namespace pongxbox
 
             this.speed = (int)speed;
             this.speed += speed_controller;
-            this.spin = (float)spin;
+            this.spin = spin;
         }
 
         public void calculate(ref Color[] data, out float base_cost, out float speed_reduction)

@@ -310,9 +310,9 @@ namespace pongxbox
 
         public void updateRemote(int framesBetweenPackets)
         {
-            float a = 1.0f / (float)framesBetweenPackets;
+            float smoothing_decay = 1.0f / framesBetweenPackets;
 
-            this.current_smoothing -= a;
+            this.current_smoothing -= smoothing_decay;
             if (this.current_smoothing < 0.0f)
                 this.current_smoothing = 0.0f;
 
@@ -372,7 +372,7 @@ namespace pongxbox
             }
         }
 
-        public float cur_skip
+        public float cur_spin
         {
             get
             {
@@ -383,12 +383,12 @@ namespace pongxbox
         public static bool intersectBallOnPixel(ref DrawableObject ball, ref DrawableObject obj)
         {
             Rectangle ballBounds = new Rectangle((int)(ball.position.X - ball.origin.X), (int)(ball.position.Y - ball.origin.Y),
-                 (int)(ball.display_rect.Width),
-                 (int)(ball.display_rect.Height));
+                 ball.display_rect.Width,
+                 ball.display_rect.Height);
 
             Rectangle objBounds = new Rectangle((int)(obj.position.X - obj.origin.X), (int)(obj.position.Y - obj.origin.Y),
-                 (int)(obj.display_rect.Width),
-                 (int)(obj.display_rect.Height));
+                 obj.display_rect.Width,
+                 obj.display_rect.Height);
             //check if any of the pixels of the cirlce overlap the rectangle.
             Rectangle r;
             Rectangle.Intersect(ref ballBounds, ref objBounds, out r);
@@ -427,7 +427,7 @@ namespace pongxbox
 
             for (int i = 0; i < this.current_paddle.paddle.color_data.Length; ++i)
             {
-                if (this.checked_connectors[i] == (int)0)
+                if (this.checked_connectors[i] == 0)
                 {
                     this.current_paddle.paddle.color_data[i].A = 0;
                 }
@@ -435,7 +435,7 @@ namespace pongxbox
 
             for (int i = 0; i < this.current_paddle.paddle.color_data.Length; ++i)
             {
-                if (this.checked_connectors[i] == (int)1)
+                if (this.checked_connectors[i] == 1)
                 {
                     this.checked_connectors[i] = 0;
                 }
