@@ -86,20 +86,20 @@ namespace pongxbox {
         {
             byte player_id = e.Gamer.Id;
             NetworkMachine machine = e.Gamer.Machine;
-            bool another_local_gamer_on = true;
+            bool is_local_host = true;
             if (!e.Gamer.IsHost)
             {
                 foreach (NetworkGamer n in session.AllGamers)
                 {
                     if (n.Machine == machine && n != e.Gamer)
                     {
-                        another_local_gamer_on = false;
+                        is_local_host = false;
                         break;
                     }
                 }
             } else {
                 is_host = e.Gamer.IsLocal;
-                another_local_gamer_on = false;
+                is_local_host = false;
                 Game1.is_server = e.Gamer.IsLocal;
             }
             if (players == null)
@@ -107,7 +107,7 @@ namespace pongxbox {
                 players = new List<Player>();
             }
             {
-                Player temp = new Player(player_id, in_no_location, another_local_gamer_on);
+                Player temp = new Player(player_id, in_no_location, is_local_host);
                 temp.player_ng = e.Gamer;
                 temp.gamertag = e.Gamer.Gamertag;
                 if(e.Gamer.IsLocal){
@@ -158,7 +158,7 @@ namespace pongxbox {
                 }
             }
             int num_gamer = session.AllGamers.Count;
-            int bytes_write = 60 + (int)(num_gamer / nmachines.Count * 4 * 6 * 1.0F);
+            int bytes_write = 60 + num_gamer / nmachines.Count * 4 * 6;
             int num_machines = nmachines.Count; 
             float kb_sec = float.MaxValue;
             network_update_counter_max = 0;
@@ -402,7 +402,7 @@ namespace pongxbox {
                                                             if (p.is_local_host && !p.on_local_machine)
                                                             {
                                                                 packet_writer.Write((float)Game1.game_time.TotalGameTime.TotalSeconds);
-                                                                byte temp_data = (byte)(op_set_location | ((byte)session.LocalGamers.Count));
+                                                                byte temp_data = (byte)(op_set_location | session.LocalGamers.Count);
                                                                 packet_writer.Write(temp_data);
                                                                 for (int j = 0; j < players.Count; j++)
                                                                 {
@@ -602,11 +602,11 @@ namespace pongxbox {
                 {
                     float time_stamp = packet_reader.ReadSingle();
                     byte op = packet_reader.ReadByte();
-                    byte code = (byte)(op & (1 << 7));
+                    byte code = (byte)(op & op_mask_game);
                     switch (code)
                     {
                         case op_player_location:
-                            byte num_gamers = (byte)(op & ~(1 << 7)); 
+                            byte num_gamers = (byte)(op & op_remove_game); 
                             for (int i = 0; i < num_gamers; i++)
                             {
                                 byte id = packet_reader.ReadByte();
@@ -638,18 +638,18 @@ namespace pongxbox {
                     byte locy = (byte)(player.current_paddle.paddle.position.Y/16);
                     ushort locy_rem = (byte)(player.current_paddle.paddle.position.Y % 16);
                     locy_rem = (ushort)MathHelp.shiftBitOut(8,locy_rem);
-                    int temp = (int)(ball.ball_hit_location.loc.X - player.current_paddle.paddle.position.X);
+                    int x_offset = (int)(ball.ball_hit_location.loc.X - player.current_paddle.paddle.position.X);
                     byte loc_x_dir = (1<<5);
-                    if(temp < 0){
+                    if(x_offset < 0){
                         loc_x_dir = 0;
-                        temp = Math.Abs(temp);
+                        x_offset = Math.Abs(x_offset);
                     }
-                    byte loc_x = (byte)(temp & 0x1F);
+                    byte loc_x = (byte)(x_offset & 0x1F);
 
-                    ushort temp3 = (ushort)MathHelp.shiftBitOut(12, ball.ball_index);
+                    ushort ball_index_bits = (ushort)MathHelp.shiftBitOut(12, ball.ball_index);
 
                     byte b1 = (byte)(locy | MathHelp.shiftBitIn(2, angle & angle_dir_mask));
-                    ushort b23 = (ushort)(temp3 | locy_rem | b_angle);
+                    ushort b23 = (ushort)(ball_index_bits | locy_rem | b_angle);
                     float time = (float)Game1.game_time.TotalGameTime.TotalSeconds;
                     try
                     {
@@ -687,23 +687,23 @@ namespace pongxbox {
                 if(p.network_id == sender.Id){
                     ushort b23 = packet_reader.ReadUInt16();
                     byte b4 = packet_reader.ReadByte();
-                    int temp = MathHelp.shiftBitOut(3,b4 & (3 << 6));
-                    int temp2 = b23 & 0xFF;
-                    int temp5 = temp2 | temp | MathHelp.shiftBitOut(2, op & (1 << 6));
+                    int angle_high_bits = MathHelp.shiftBitOut(3,b4 & (3 << 6));
+                    int b_angle = b23 & 0xFF;
+                    int angle_bits = b_angle | angle_high_bits | MathHelp.shiftBitOut(2, op & (1 << 6));
                     byte locy = (byte)(op & op_remove_lobby);
-                    int temp3 = MathHelp.shiftBitIn(8,b23 & (15 << 8));
+                    int locy_rem = MathHelp.shiftBitIn(8,b23 & (15 << 8));
                     int x_dir = b4 & (31);
                     int comp_val = b4 & (1 << 5);
                     if(comp_val == 0){
                         x_dir = x_dir*(-1);
                     }
-                    Vector2 locxy = new Vector2(p.current_paddle.paddle.position.X + x_dir, locy * 16 + temp3);
+                    Vector2 locxy = new Vector2(p.current_paddle.paddle.position.X + x_dir, locy * 16 + locy_rem);
                     int ball_index = MathHelp.shiftBitIn(12,b23 & (15 << 12));
                     if (ball_index < 0 || ball_index >= Level.balls.Length || Level.balls[ball_index] == null)
                     {
                         continue;
                     }
-                    float angle = ((float)temp5)/ball_angle_multipler;
+                    float angle = ((float)angle_bits)/ball_angle_multipler;
                     TimeSpan latency = session.SimulatedLatency + TimeSpan.FromTicks(sender.RoundtripTime.Ticks / 2);
                     TimeSpan time_update = TimeSpan.FromSeconds(1.0 / 60.0); 
                     Level.balls[ball_index].ball.position = locxy;
@@ -730,11 +730,11 @@ namespace pongxbox {
         {
             if (gamer.Machine == session.Host.Machine)
             {
-                List<byte> names = new List<byte>();
+                List<byte> desired_index = new List<byte>();
                 List<byte> id = new List<byte>();
                 id.Add(gamer.Id);
-                names.Add(player_index);
-                setPlayerLocation(names, null, id);
+                desired_index.Add(player_index);
+                setPlayerLocation(desired_index, null, id);
             }
             else //for client to server
             {
@@ -888,8 +888,8 @@ namespace pongxbox {
             List<byte> send_paddles = new List<byte>();
             while (host.IsDataAvailable)
             {
-                NetworkGamer gf;
-                host.ReceiveData(packet_reader, out gf);
+                NetworkGamer sender;
+                host.ReceiveData(packet_reader, out sender);
                 byte op = packet_reader.ReadByte();
                 byte control = (byte)(op & op_mask_lobby); 
                 byte p_data = (byte)(op & op_remove_lobby);
@@ -898,8 +898,8 @@ namespace pongxbox {
                     //owner, client
                     case op_set_location:
                         player_desired_index.Add(p_data);
-                        time_taken_to_recieve.Add(TimeSpan.FromTicks(gf.RoundtripTime.Ticks / 2));
-                        gamer_id.Add(gf.Id);
+                        time_taken_to_recieve.Add(TimeSpan.FromTicks(sender.RoundtripTime.Ticks / 2));
+                        gamer_id.Add(sender.Id);
                         break;
                     case op_leave_location:
                         packet_writer.Write(op_leave_location);
@@ -940,7 +940,7 @@ namespace pongxbox {
                     case op_paddle_change:
                         byte paddle_index = packet_reader.ReadByte();
                         for(int i=0; i<players.Count; i++){
-                            if(players[i].network_id == gf.Id){
+                            if(players[i].network_id == sender.Id){
                                 players[i].paddle_index = paddle_index;
                             }
                         }
