@@ -118,7 +118,7 @@ namespace pongxbox
             if (led_alpha != null)
             {
                 //if ball is in same rect as the board object set alpha high: convert position x to index array value
-                int x_index = (int)Math.Floor((double)(ball.ball.position.X / led_spacing));
+                int x_index = (int)Math.Floor(ball.ball.position.X / led_spacing);
                 if (x_index < draw_led.Length && x_index >= 0 && draw_led[x_index])
                 {
                     led_alpha[x_index] += 25;

@@ -92,7 +92,7 @@ namespace pongxbox
             this.position *= this.position;
             this.position = 1 - this.position;
 
-            this.cur_color.A = (byte)MathHelper.Lerp((float)this.start_color.A,(float)this.end_color.A,this.position);
+            this.cur_color.A = (byte)MathHelper.Lerp(this.start_color.A,this.end_color.A,this.position);
             this.cur_scale = MathHelper.Lerp(this.start_scale, this.end_scale, this.position);
 
             return false;

@@ -79,9 +79,9 @@ namespace pongxbox
             // sparks
             spark = new particleData();
             spark.end_color = Color.White;
-            spark.end_color.A = (byte)50;
+            spark.end_color.A = 50;
             spark.start_color = Color.White;
-            spark.start_color.A = (byte)150;            
+            spark.start_color.A = 150;            
             spark.min_duration = .5f;
             spark.max_duration = 2f;
             spark.min_particles = 50;
@@ -110,9 +110,9 @@ namespace pongxbox
             {
                 spark2 = new particleData();
                 spark2.end_color = Color.Red;
-                spark2.end_color.A = (byte)0;
+                spark2.end_color.A = 0;
                 spark2.start_color = Color.White;
-                spark2.start_color.A = (byte)100;
+                spark2.start_color.A = 100;
                 spark2.min_duration = 1.0f;
                 spark2.max_duration = 1.0f;
                 spark2.min_particles = 1;
@@ -126,9 +126,9 @@ namespace pongxbox
             {
                 spark2 = new particleData();
                 spark2.end_color = Color.White;
-                spark2.end_color.A = (byte)0;
+                spark2.end_color.A = 0;
                 spark2.start_color = Color.White;
-                spark2.start_color.A = (byte)200;
+                spark2.start_color.A = 200;
                 spark2.min_duration = .5f;
                 spark2.max_duration = 2f;
                 spark2.min_particles = 1;
@@ -143,9 +143,9 @@ namespace pongxbox
             // spark2_slow
             spark2_slow = new particleData();
             spark2_slow.end_color = Color.White;
-            spark2_slow.end_color.A = (byte)50;
+            spark2_slow.end_color.A = 50;
             spark2_slow.start_color = Color.White;
-            spark2_slow.start_color.A = (byte)120;
+            spark2_slow.start_color.A = 120;
             spark2_slow.min_duration = .5f;
             spark2_slow.max_duration = 2f;
             spark2_slow.min_particles = 3;
@@ -289,17 +289,17 @@ namespace pongxbox
                 if (spark_color)
                 {
                     spark_start_chosen_color = ball_color;
-                    spark_start_chosen_color.A = (byte)spark2.start_color.A;
+                    spark_start_chosen_color.A = spark2.start_color.A;
 
                     spark_end_chosen_color = ball_color;
-                    spark_end_chosen_color.A = (byte)spark2.end_color.A;
+                    spark_end_chosen_color.A = spark2.end_color.A;
                 }
                 else
                 {
                     spark_start_chosen_color = obj_color;
 
                     spark_end_chosen_color = obj_color;
-                    spark_end_chosen_color.A = (byte)spark2.end_color.A;
+                    spark_end_chosen_color.A = spark2.end_color.A;
                 }
 
                 spark_rotation = start_angle;
@@ -345,10 +345,10 @@ namespace pongxbox
                 spark_duration = ring.min_duration + (float)ran.NextDouble() * (ring.max_duration - ring.min_duration);
 
                 spark_end_chosen_color = ball_color;
-                spark_end_chosen_color.A = (byte)10;
+                spark_end_chosen_color.A = 10;
 
                 spark_start_chosen_color = ball_color;
-                spark_start_chosen_color.A = (byte)200;
+                spark_start_chosen_color.A = 200;
                 addParticle(ring_texture, ref spark_duration, ref position,
                     ref spark_start_chosen_color, ref spark_end_chosen_color,
                     ref ring.start_scale, ref ring.end_scale, 1.0f,
@@ -367,10 +367,10 @@ namespace pongxbox
                 spark_duration = imploding_ring.min_duration + (float)ran.NextDouble() * (imploding_ring.max_duration - imploding_ring.min_duration);
 
                 spark_end_chosen_color = ball_color;
-                spark_end_chosen_color.A = (byte)0;
+                spark_end_chosen_color.A = 0;
 
                 spark_start_chosen_color = ball_color;
-                spark_start_chosen_color.A = (byte)150;
+                spark_start_chosen_color.A = 150;
                 ring_particles.Add(new BoomParticle(chosen_spark, spark_duration, position,
                     position, spark_start_chosen_color, spark_end_chosen_color,
                     imploding_ring.start_scale, imploding_ring.end_scale, 1.0f,
@@ -389,10 +389,10 @@ namespace pongxbox
                 spark_duration = ring.min_duration + (float)ran.NextDouble() * (ring.max_duration - ring.min_duration);
 
                 spark_end_chosen_color = ball_color;
-                spark_end_chosen_color.A = (byte)10;
+                spark_end_chosen_color.A = 10;
 
                 spark_start_chosen_color = ball_color;
-                spark_start_chosen_color.A = (byte)200;
+                spark_start_chosen_color.A = 200;
                 addParticle(chosen_spark, ref spark_duration, ref position, ref spark_start_chosen_color, ref spark_end_chosen_color, ref ring.start_scale, ref ring.end_scale,
                     spark_rotation, new Vector2(particle_textures[chosen_spark].Width / 2f, particle_textures[chosen_spark].Height / 2f));
 

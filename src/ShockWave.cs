@@ -68,13 +68,11 @@ namespace pongxbox
             createBase();
 
             Vector2 cur_p;
-            Vector2 temp;
             for( int a = 0; a < size; a++ )
             {
                 for( int b = 0; b < size; b++ )
                 {
-                    temp = new Vector2( a, b );
-                    cur_p = temp - center;
+                    cur_p = new Vector2( a, b ) - center;
                     cur_p.Normalize();
                     //Green is x positive
                     //Alpha is x negative

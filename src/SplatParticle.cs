@@ -26,7 +26,7 @@ namespace pongxbox
             if (this.position > 1)
                 this.position = 1;
 
-            this.cur_color.A = (byte)MathHelper.Lerp((float)this.start_color.A, (float)this.end_color.A, this.life_span.timePassedPercent);
+            this.cur_color.A = (byte)MathHelper.Lerp(this.start_color.A, this.end_color.A, this.life_span.timePassedPercent);
             this.cur_scale = MathHelper.Lerp(this.start_scale, this.end_scale, this.position);
 
             return false;

@@ -5,8 +5,8 @@ namespace pongxbox
 {
     public class ballPosition
     {
-        public Vector2 ball_position; //場所
-        public float ring_scale;      //戻りと伸び
-        public Color ring_color;      //色
+        public Vector2 ball_position; //where the ball was
+        public float ring_scale;      //scale of the ring drawn there
+        public Color ring_color;      //color of the ring
     }
 }
