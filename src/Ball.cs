@@ -196,8 +196,9 @@ namespace pongxbox
 					points_of_collision_other.Clear();
 					float x = Math.Abs(Level.players[p].current_paddle.paddle.position.X - ball.position.X - ball.origin.X);
 					if (x <= 50f) {	
+						int hit_count = points_of_collision.Count;
 						intersectBallOnPixel(ref ball, ref Level.players[p].current_paddle.paddle, ref points_of_collision, ref points_of_collision_other, Level.players[p]);
-						if (points_of_collision.Count > 0)
+						if (points_of_collision.Count > hit_count)
 						{							
 							this.damagePaddle(ref Level.players[p], ref points_of_collision_other, this.ball_index);												
 						}

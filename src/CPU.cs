@@ -400,11 +400,11 @@ namespace pongxbox
                 }
                 if (count != ball_dis.Length) //if there are balls that are not going in the direction of the CPU, increase the delay
                 {
-                    delay.resetTimer(delay.duration, delay.duration * (ball_dis.Length - count / ball_dis.Length));
+                    delay.resetTimer(delay.duration, delay.duration * (ball_dis.Length - count) / ball_dis.Length);
                 }
                 else
                 {
-                    delay.resetTimer(delay.duration, delay.duration * (ball_dis.Length - (count - 1) / ball_dis.Length));
+                    delay.resetTimer(delay.duration, delay.duration * (ball_dis.Length - (count - 1)) / ball_dis.Length);
                 }
             }
             float min = 90000000;
@@ -415,7 +415,7 @@ namespace pongxbox
                 {
                     min_index = i;
                     prev_index = min_index;
-                    min = ball_dis[i];
+                    min = ball_dis[i] / (base_weights[(int)Level.balls[i].ball.position.Y] + 0.01f);
                 }
             }
 
@@ -467,7 +467,7 @@ namespace pongxbox
                 reaction_time.resetTimer(reaction_time_amount / 2 + (float)ran.NextDouble() * reaction_time_amount, 0);
                 ball_hit = false;
                 goto_y = base_location - (current_paddle.paddle.position.Y + current_paddle.paddle.texture.Height / 2);
-                float temp_speed = (base_location + (current_paddle.paddle.position.Y + current_paddle.paddle.texture.Height / 2)) / 2;
+                float temp_speed = Math.Abs(goto_y) / 2;
                 if (temp_speed > curSpeed)
                 {
                     temp_speed = curSpeed;

@@ -1257,11 +1257,11 @@ namespace pongxbox
 
                     break;
                 case PHASE.PAUSE:
-                    floor.draw(sprite_batch);
                     if (Game1.cheat_color == CHEAT_CODE_BALL_COLORS.NONE)
                     {
                         background.draw(sprite_batch);
                     }
+                    floor.draw(sprite_batch);
                     center_blue.draw(sprite_batch);
                     center_orange.draw(sprite_batch);
                     logo.draw(sprite_batch);

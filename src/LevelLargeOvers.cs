@@ -112,7 +112,7 @@ namespace pongxbox
             Game1.loading_counter++;
 
             temp_o = new DrawableObject();
-            temp_o.position = new Vector2(11, 412);
+            temp_o.position = new Vector2(16, 412);
             temp_o.color = Game1.COLOR_RIGHT;
             temp_o.texture = content.Load<Texture2D>(path + "GoalBL4");
             temp_o.setDisplayRect();

@@ -74,12 +74,13 @@ namespace pongxbox
                 flip_update = !flip_update;
                 return;
             }
+            flip_update = true;
 
             if (led_alpha != null)
             {
             for (int i = 0; i < led_alpha.Length; i++)
             {
-                led_alpha[i] -= 8;
+                led_alpha[i] = (byte)Math.Max(led_alpha[i] - 8, 0);
                 if (led_alpha[i] < 10)
                     led_alpha[i] = 10;
             }

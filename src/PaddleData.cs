@@ -40,7 +40,9 @@ namespace pongxbox
             ratio_spin = original.ratio_spin;
             cost = original.cost;
             spin = original.spin;
+            txt_spin = original.txt_spin;
             speed = original.speed;
+            txt_speed = original.txt_speed;
             total_pixel_count = original.total_pixel_count;
         }
 
@@ -128,7 +130,7 @@ namespace pongxbox
 
             calculate(ref paddle.color_data, out cost, out speed_controller);
 
-            this.speed = (int)speed;
+            this.speed = speed;
             this.speed += speed_controller;
             this.spin = spin;
         }

@@ -360,7 +360,7 @@ namespace pongxbox
 
         public void addImplodeRing(Vector2 position, Color ball_color)
         {
-            spark_count = ran.Next(ring.min_particles, ring.max_particles + 1);
+            spark_count = ran.Next(imploding_ring.min_particles, imploding_ring.max_particles + 1);
             for (int i = 0; i < spark_count; i++)
             {
                 chosen_spark = ring_texture;
@@ -386,14 +386,14 @@ namespace pongxbox
             {
                 spark_rotation = ran.Next(0, 360);
                 chosen_spark = ran.Next(0, 8) + 13;
-                spark_duration = ring.min_duration + (float)ran.NextDouble() * (ring.max_duration - ring.min_duration);
+                spark_duration = exploding_ring.min_duration + (float)ran.NextDouble() * (exploding_ring.max_duration - exploding_ring.min_duration);
 
                 spark_end_chosen_color = ball_color;
                 spark_end_chosen_color.A = 10;
 
                 spark_start_chosen_color = ball_color;
                 spark_start_chosen_color.A = 200;
-                addParticle(chosen_spark, ref spark_duration, ref position, ref spark_start_chosen_color, ref spark_end_chosen_color, ref ring.start_scale, ref ring.end_scale,
+                addParticle(chosen_spark, ref spark_duration, ref position, ref spark_start_chosen_color, ref spark_end_chosen_color, ref exploding_ring.start_scale, ref exploding_ring.end_scale,
                     spark_rotation, new Vector2(particle_textures[chosen_spark].Width / 2f, particle_textures[chosen_spark].Height / 2f));
 
             }

@@ -56,6 +56,7 @@ namespace pongxbox
             if( time_passed >= timer_length )
             {
                 time_passed = timer_length;
+                time_left = 0;
                 timer_finished = true;
                 return true;
             }
