@@ -524,7 +524,7 @@ namespace pongxbox
                 content_base = Content;
                 splash_screen = content_base.Load<Video>("splash_video");
 
-                t_splash = new Timer(splash_screen.Duration.Milliseconds / 1000.0f);
+                t_splash = new Timer((float)splash_screen.Duration.TotalMilliseconds / 1000.0f);
                 video_player = new VideoPlayer();
 
                 loading_start = new ThreadStart(loadContent);
@@ -805,6 +805,7 @@ namespace pongxbox
                     signed_in = true;
                     player.player = sign_in;
                     player.profile = sign_in.GetProfile();
+                    SignedInGamer.SignedOut -= new EventHandler<SignedOutEventArgs>(SignedInGamer_SignedOut);
                     SignedInGamer.SignedOut += new EventHandler<SignedOutEventArgs>(SignedInGamer_SignedOut);
 
                 }
@@ -920,6 +921,7 @@ namespace pongxbox
                     dot_maker++;
                     if (dot_maker >= 100)
                     {
+                        dot_maker = 0;
                         cur_dots = (cur_dots + 1) % 4;
                     }
 

@@ -748,7 +748,7 @@ namespace pongxbox
                 sl_arrows[a] = new DrawableObject();
                 sl_arrows[a].texture = choose_arrow;
                 sl_arrows[a].display_rect = new Rectangle(0, 0, sl_arrows[a].texture.Width, sl_arrows[a].texture.Height);
-                sl_arrows[a].origin = new Vector2(sl_arrows[a].texture.Width / 2f, sl_arrows[a].texture.Height / 2f + (Game1.paddle_list.paddleHeight(ref level_data) / 2f) * sl_paddle[a].scale);
+                sl_arrows[a].origin = new Vector2(sl_arrows[a].texture.Width / 2f, sl_arrows[a].texture.Height / 2f + (Game1.paddle_list.paddleHeight(ref temp_data) / 2f) * sl_paddle[a].scale);
             }
             
             
@@ -2025,6 +2025,8 @@ namespace pongxbox
                             if (temp_players[new_place] == null)
                                 found = true;
                         }
+                        if (!found)
+                            new_place = index;
                         temp_players[new_place] = temp_players[index];
                         if (new_place != index)
                             temp_players[index] = null;
@@ -2039,6 +2041,8 @@ namespace pongxbox
                             if (temp_players[new_place] == null)
                                 found = true;
                         }
+                        if (!found)
+                            new_place = index;
                         temp_players[new_place] = temp_players[index];
                         if (new_place != index)
                             temp_players[index] = null;
