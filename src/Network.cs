@@ -260,7 +260,7 @@ namespace pongxbox {
             }
             catch (Exception e)
             {
-                if (session != null && session.IsDisposed)
+                if (session != null && !session.IsDisposed)
                 {
                     session.Dispose();
                 }
@@ -1136,6 +1136,8 @@ namespace pongxbox {
         {
             while (gamer.IsDataAvailable)
             {
+                NetworkGamer sender;
+                gamer.ReceiveData(packet_reader, out sender);
                 byte op = packet_reader.ReadByte();
                 byte code = (byte)(op & (op_mask_lobby));
 
